@@ -34,10 +34,9 @@ namespace Led
         public CDxfInOutClass()
         { 
             //构造函数
-            path = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;//进程的主模块的完整路径
-            // Cuts the file name off the executable path, so the parser library and its output
-            // file are found next to the program rather than in the working directory.
-            path = path.Substring(0, path.LastIndexOf("\\"));//上级路径
+            // The program's own folder, so the parser library and its output file are found
+            // next to the program rather than in the working directory.
+            path = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');//程序所在目录
         }
         public bool Loaddll()
         {

@@ -2439,8 +2439,7 @@ namespace Led
 
         private string GetCurExepath()
         {
-            string path = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-            path = path.Substring(0, path.LastIndexOf("\\"));
+            string path = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
             return path;
         }
         public int WriteSystemTubeDataToLwf(string srcfile, string filename)

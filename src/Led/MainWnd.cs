@@ -893,9 +893,7 @@ namespace Led
 		//获得exe文件的目录
 		private string GetCurExePath()
 		{
-			String currentExecPath = System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName;
-
-			currentExecPath = currentExecPath.Substring(0, currentExecPath.LastIndexOf(@"\"));
+			String currentExecPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
 
 			return currentExecPath;
 
@@ -1159,7 +1157,7 @@ namespace Led
 
 				openfilename = filePath;//加载文件名字，用于提示
 
-				string fileName = filePath.Substring(filePath.LastIndexOf(@"\") + 1);
+				string fileName = Path.GetFileName(filePath);
 
 				string curPath = GetCurExePath() + @"\Ini";
 
@@ -1247,7 +1245,7 @@ namespace Led
 
 					openfilename = ppp;
 
-					string fileName = ppp.Substring(ppp.LastIndexOf(@"\") + 1);//获取文件名字
+					string fileName = Path.GetFileName(ppp);//获取文件名字
 
 					string curPath = GetCurExePath() + @"\Ini";
 
@@ -1340,7 +1338,7 @@ namespace Led
 
 			string filePath = openfilename;
 
-			string fileName = filePath.Substring(filePath.LastIndexOf(@"\") + 1);
+			string fileName = Path.GetFileName(filePath);
 
 			string curPath = GetCurExePath() + @"\Ini";
 
@@ -1426,7 +1424,7 @@ namespace Led
 
 				openfilename = ppp;
 
-				string fileName = ppp.Substring(ppp.LastIndexOf(@"\") + 1);
+				string fileName = Path.GetFileName(ppp);
 
 				string curPath = GetCurExePath() + @"\Ini";
 
