@@ -762,6 +762,8 @@ namespace Led
 
 		private bool m_close;												//退出时保存，不再提示保存成功
 
+		private bool m_exiting;												//正在退出：Application.Exit 再次关闭窗口时不再重复询问
+
 		/// <summary>
 		/// -1 until something has been copied.
 		/// </summary>
@@ -3848,7 +3850,10 @@ namespace Led
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-
+			// Application.Exit closes this form again; Mono has no guard against that re-entry.
+			if (m_exiting)
+				return;
+			m_exiting = true;
 			exitToolStripMenuItem_Click(null, null);
 
 			
