@@ -130,11 +130,12 @@ int parseDXF(int id, const char *srcfile, unsigned char *data, const char *binfi
 
     unix_path(binfile, path, sizeof path);
     f = fopen(path, "wb");
+    int written = f != NULL;
     if (f) {
         fwrite(bin, 1, (size_t)BLOCK * (ncontrol + 1), f);
         fclose(f);
     }
     free(bin);
     free(ports);
-    return f ? 0 : -1;
+    return written ? 0 : -1;
 }
