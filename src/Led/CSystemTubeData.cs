@@ -890,8 +890,9 @@ namespace Led
         {
             int maxport = m_SubTube[index].PortMax();
             Point pt = new Point(m_CpyTubeData.MaxRect.X, m_CpyTubeData.MaxRect.Y);
-            int x_offset = (pt.X - x / mt_GridSize);
-            int y_offset = (pt.Y - y / mt_GridSize);
+            Point mouse_pt = GetTubePoint(x, y);
+            int x_offset = (mouse_pt.X - pt.X);
+            int y_offset = (mouse_pt.Y - pt.Y);
             CSubTubeData stick_tube = new CSubTubeData();
             stick_tube = m_CpyTubeData.Copy();
             for (int i = 0; i < m_CpyTubeData.PortMax(); i++)
@@ -899,8 +900,8 @@ namespace Led
                 for (int j = 0; j < m_CpyTubeData.PortData[i].TubePoint.Count; j++)
                 {
                     Point mtp = new Point(0, 0);
-                    mtp.X = m_CpyTubeData.PortData[i].TubePoint[j].X + x_offset;
-                    mtp.Y = m_CpyTubeData.PortData[i].TubePoint[j].Y + y_offset;
+                    mtp.X = x_offset;
+                    mtp.Y = y_offset;
                     stick_tube.PortData[i].MoveTube(j, mtp);
                 }
             }
@@ -1860,8 +1861,8 @@ namespace Led
             Point pt = GetTubePoint(x, y);
             int sizeX = Math.Min(pt.X, m_RefPoint.X) * mt_GridSize + m_OffsetSize.X;
             int sizeY = Math.Min(pt.Y, m_RefPoint.Y) * mt_GridSize + m_OffsetSize.Y;
-            int limitX = Math.Abs(pt.X - m_RefPoint.X + 1) * mt_GridSize;
-            int limitY = Math.Abs(pt.Y - m_RefPoint.Y + 1) * mt_GridSize;
+            int limitX = (Math.Abs(pt.X - m_RefPoint.X) + 1) * mt_GridSize;
+            int limitY = (Math.Abs(pt.Y - m_RefPoint.Y) + 1) * mt_GridSize;
             Rectangle rect = new Rectangle(sizeX, sizeY, limitX, limitY);
             grap.DrawRectangle(penSelect, rect);
             return 0;
@@ -2007,8 +2008,8 @@ namespace Led
 
             Point ptStart;
             ptStart = new Point();
-            ptStart.X = (this.mt_ActiveTubeArea.X - this.m_OffsetSize.X) / (this.mt_DisScale * this.m_TubeSpace);
-            ptStart.Y = (this.mt_ActiveTubeArea.Y - this.m_OffsetSize.Y) / (this.mt_DisScale * this.m_TubeSpace);
+            ptStart.X = -this.m_OffsetSize.X / (this.mt_DisScale * this.m_TubeSpace);
+            ptStart.Y = -this.m_OffsetSize.Y / (this.mt_DisScale * this.m_TubeSpace);
             Crect.X = (int)(ptStart.X * xcell) + 4;
             Crect.Y = (int)(ptStart.Y * ycell) + 4;
             Crect.Width = (int)(tubeWidthNum * xcell);
@@ -2326,7 +2327,7 @@ namespace Led
                 Directory.CreateDirectory(exepath);
             }
 
-            FileStream sfs = new FileStream(strPath, FileMode.OpenOrCreate);
+            FileStream sfs = new FileStream(strPath, FileMode.Create);
             BinaryWriter bw = new BinaryWriter(sfs);
 
 

@@ -871,14 +871,14 @@ namespace Led
 			{
 				string extendfz= openfilename.Substring(openfilename.LastIndexOf(".")+1);
 
-				// "dxf" matches in both cases, but "lwf" only in lower case. Any other extension
-				// opens nothing.
+				// "dxf" and "lwf" match in lower or upper case. Any other extension opens
+				// nothing.
 				if (extendfz == "dxf" || extendfz == "DXF")
 				{
 					outputToolStripMenuItem_Click(null, null);
 
 				}
-				else if(extendfz == "lwf")
+				else if(extendfz == "lwf" || extendfz == "LWF")
 				{
 					openToolStripMenuItem_Click(null, null);
 
@@ -953,12 +953,15 @@ namespace Led
 				if (g_SystemTubeData.AllTubeNum() == 0)
 				{
 
+					Application.Exit();
 					return;
 
 				}
 				else if (MessageBox.Show("现在显示内容为新建，是否保存文件？", "提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
 				{
 					saveasToolStripMenuItem_Click(null, null);
+					if (m_closeflg != -1)//另存为被取消，不退出
+						return;
 				}
 				else
 				{
@@ -982,6 +985,11 @@ namespace Led
 						// m_close suppresses the "saved" message box while saving on exit.
 						m_close = true;
 						saveToolStripMenuItem_Click(null, null);
+						if (m_closeflg != -1)//未保存成功，不退出
+						{
+							m_close = false;
+							return;
+						}
 
 					}
 					else
@@ -1003,6 +1011,8 @@ namespace Led
 					{
 
 						saveToolStripMenuItem_Click(null, null);
+						if (m_closeflg != -1)//另存为被取消，不退出
+							return;
 
 					}
 					else
@@ -1017,6 +1027,11 @@ namespace Led
 				m_close = true;
 
 				saveToolStripMenuItem_Click(null, null);
+				if (m_closeflg != -1)//另存为被取消，不退出
+				{
+					m_close = false;
+					return;
+				}
 
 				}
 				else
@@ -1170,10 +1185,9 @@ namespace Led
 
 				// The lwf is converted into an xml file with the same base name in the program's
 				// Ini folder, and that xml is then read. For example, plan.lwf becomes
-				// Ini\plan.xml. The name is cut at its first ".lwf", which must be present in
-				// lower case.
+				// Ini\plan.xml. The name is cut at its first ".lwf", in upper or lower case.
 				curPath = curPath + @"\" + fileName;//--获取lwf文件名代号炒作的文件名--保存更新的路径
-				int indextmp = curPath.IndexOf(".lwf", 0);
+				int indextmp = curPath.IndexOf(".lwf", 0, StringComparison.OrdinalIgnoreCase);
 
 				curPath = curPath.Substring(0, indextmp);//--获取lwf文件名代号炒作的文件名
 				curPath = curPath + ".xml";
@@ -1258,7 +1272,7 @@ namespace Led
 
 					curPath = curPath + @"\" + fileName;//--获取lwf文件名代号炒作的文件名--保存更新的路径
 
-					int indextmp= curPath.IndexOf(".lwf", 0);
+					int indextmp= curPath.IndexOf(".lwf", 0, StringComparison.OrdinalIgnoreCase);
 
 					curPath = curPath.Substring(0,indextmp);//--获取lwf文件名代号炒作的文件名
 
@@ -1322,17 +1336,15 @@ namespace Led
 			if (openfilename == "")//没打开的话也可以保存，直接等价于另存为操作
 			{
 				saveasToolStripMenuItem_Click(sender, e);
-				m_closeflg = -1;
 
 				return;
 
 
 			}
 
-			if (openfilename.Substring(openfilename.LastIndexOf(".") + 1) != "lwf")//非lwf文件格式的最总文件的保存，也等价于远处为操作
+			if (openfilename.Substring(openfilename.LastIndexOf(".") + 1).ToLower() != "lwf")//非lwf文件格式的最总文件的保存，也等价于远处为操作
 			{
 				saveasToolStripMenuItem_Click(sender, e);
-				m_closeflg = -1;
 
 				return;
 
@@ -1350,7 +1362,7 @@ namespace Led
 			}
 			//lwf文件保存，先更新xml文件，然后导出为lwf格式(仅代表处理脉冲，如果以后要加配置参数，在此操作即可，当前仅为脉冲)
 			curPath = curPath + @"\" + fileName;//xml文件路径的确定，覆盖以前的xml文件即可；此xml文件仅为操作更新保留的结构体数据，并未加入其中
-			int indextmp = curPath.IndexOf(".lwf", 0);
+			int indextmp = curPath.IndexOf(".lwf", 0, StringComparison.OrdinalIgnoreCase);
 
 			curPath = curPath.Substring(0, indextmp);
 
@@ -1367,7 +1379,11 @@ namespace Led
 			//内部结构转换为xml文件
 			g_SystemTubeData.WriteSystemTubeDataToXml(curPath);
 			//转换出lwf文件
-			g_SystemTubeData.WriteSystemTubeDataToLwf(curPath, filePath);
+			if (g_SystemTubeData.WriteSystemTubeDataToLwf(curPath, filePath) == -1)
+			{
+				MessageBox.Show("保存失败！");
+				return;
+			}
 			//文件写完
 			m_closeflg = -1;
 
@@ -1437,7 +1453,7 @@ namespace Led
 
 				curPath = curPath + @"\" + fileName;
 
-				int indextmp = curPath.IndexOf(".lwf", 0);
+				int indextmp = curPath.IndexOf(".lwf", 0, StringComparison.OrdinalIgnoreCase);
 
 				curPath = curPath.Substring(0, indextmp);
 
@@ -1454,6 +1470,7 @@ namespace Led
 				{
 
 					MessageBox.Show("保存失败！");
+					return;
 
 				}
 				m_closeflg = -1;
@@ -2111,8 +2128,6 @@ namespace Led
 
 			}
 
-			BackupSave();
-
 			RefreshDisplay(0);
 		}
 
@@ -2148,7 +2163,6 @@ namespace Led
 			m_CopyMode = 1;
 
 
-			BackupSave();
 			RefreshDisplay(0);
 		}
 
@@ -2747,9 +2761,10 @@ namespace Led
 				if (e.Button == MouseButtons.Right)
 				{
 
-					// The menu is rebuilt on every right release, replacing the one filled by
-					// InitRightContentMenuItem. Its entries act at the cursor position stored
-					// above.
+					// The menu is rebuilt on every right release, replacing and disposing the one
+					// shown before (first the one filled by InitRightContentMenuItem). Its entries
+					// act at the cursor position stored above.
+					contextMenuStrip3.Dispose();
 					contextMenuStrip3 = new System.Windows.Forms.ContextMenuStrip();
 					this.contextMenuStrip3.Name = "contextMenuStrip3";
 					this.contextMenuStrip3.Size = new System.Drawing.Size(61, 4);
@@ -2837,6 +2852,7 @@ namespace Led
 				//模式选择时的右键菜单
 				if (e.Button == MouseButtons.Right)
 				{
+					contextMenuStrip3.Dispose();
 					contextMenuStrip3 = new System.Windows.Forms.ContextMenuStrip();
 					this.contextMenuStrip3.Name = "contextMenuStrip3";
 					this.contextMenuStrip3.Size = new System.Drawing.Size(61, 4);

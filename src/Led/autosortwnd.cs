@@ -51,7 +51,7 @@ namespace Led
             picb.BorderStyle = BorderStyle.None;
             picc.BorderStyle = BorderStyle.None;
             picd.BorderStyle = BorderStyle.None;
-            m_LampMode = 0;
+            m_LampMode = 1;
 
         }
 
@@ -109,10 +109,14 @@ namespace Led
             tubeH.Value = aaa.m_TubeH;
             gridW.Value = aaa.m_GridW;
             gridH.Value = aaa.m_GridH;
-            // The range is assigned last because in mode 0 the count and spacing handlers
+            // The range is assigned after count and spacing because in mode 0 their handlers
             // overwrite it with a derived value.
             sizeW.Value = aaa.width;
             sizeH.Value = aaa.height;
+            // Outside mode 0 the spacing handlers derived the counts from the old range, so they
+            // are set again now that the range is in place.
+            tubeW.Value = aaa.m_TubeW;
+            tubeH.Value = aaa.m_TubeH;
 
             return 0;
         }
@@ -326,9 +330,9 @@ namespace Led
             if (m_SizeMode == 0)
             {
                 // Range = (count - 1) * spacing + 1. For example, 4 fixtures at spacing 2 cover 3
-                // * 2 + 1 = 7. The result must stay within sizeW's Maximum, or the assignment
+                // * 2 + 1 = 7. The shown range is held at sizeW's Maximum, since a Value above it
                 // throws.
-                sizeW.Value = (tubeW.Value - 1) * gridW.Value + 1;
+                sizeW.Value = Math.Min((tubeW.Value - 1) * gridW.Value + 1, sizeW.Maximum);
             }
         }
 
@@ -336,7 +340,7 @@ namespace Led
         {
              if (m_SizeMode == 0)
             {
-                sizeH.Value = (tubeH.Value - 1) * gridH.Value + 1;
+                sizeH.Value = Math.Min((tubeH.Value - 1) * gridH.Value + 1, sizeH.Maximum);
             }
         }
 
@@ -344,7 +348,7 @@ namespace Led
         {
             if (m_SizeMode == 0)
             {
-                sizeW.Value = (tubeW.Value - 1) * gridW.Value + 1;
+                sizeW.Value = Math.Min((tubeW.Value - 1) * gridW.Value + 1, sizeW.Maximum);
             }
             else
             {
@@ -359,7 +363,7 @@ namespace Led
         {
             if (m_SizeMode == 0)
             {
-                sizeH.Value = (tubeH.Value - 1) * gridH.Value + 1;
+                sizeH.Value = Math.Min((tubeH.Value - 1) * gridH.Value + 1, sizeH.Maximum);
             }
             else
             {

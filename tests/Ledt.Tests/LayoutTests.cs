@@ -96,6 +96,25 @@ namespace Ledt.Tests
         }
 
         [Fact]
+        public void Pasting_a_copied_controller_moves_its_box_corner_to_the_cell_under_the_cursor()
+        {
+            var data = NewLayout(2);
+            data.SetDisplaySize(100, 100);
+            data.SetOffset(10, 5);
+            data.SetCurrentPort(1, 3);
+            data.AddTube(12, 6);
+            data.AddTube(13, 6);
+
+            // A new controller's box starts at the origin, so each lamp moves by the cursor's cell.
+            data.CopyControlformList(1);
+            data.SetAddStickIndex(0);
+            data.MoveStateSet(MoveState.CpyAdd);
+            data.MoveStateEnd(30, 25);
+
+            Assert.Equal(Points(22, 21, 23, 21), Lamps(data, 0, 3));
+        }
+
+        [Fact]
         public void Saved_lwf_reads_back_the_same_layout()
         {
             var data = NewLayout(2);
