@@ -88,42 +88,42 @@ namespace Led
         /// <summary>
         /// 从结束列添加灯
         /// </summary>
-        /// <param name="ppp"></param>
+        /// <param name="point"></param>
         /// <returns></returns>
-        public int AddTube(Point ppp)
+        public int AddTube(Point point)
         {
             // Example: adding (5,5) and then (8,3) gives X=5, Y=3, Width=4, Height=3.
-            TubePoint.Add(ppp);
+            TubePoint.Add(point);
             TubeMode.Add(0);
             if (TubeMax() == 1)
             { 
                 //单列的第一个灯
-                MaxRect.X = ppp.X;
-                MaxRect.Y = ppp.Y;
+                MaxRect.X = point.X;
+                MaxRect.Y = point.Y;
                 MaxRect.Width = 1;
                 MaxRect.Height = 1;
             }
             else
             {
                 //单列灯不是第一个时，若后添加的x坐标大于原x坐标，则矩形的长度变化
-                if (ppp.X >= MaxRect.Right)
+                if (point.X >= MaxRect.Right)
                 {
-                    MaxRect.Width = ppp.X - MaxRect.X + 1;
+                    MaxRect.Width = point.X - MaxRect.X + 1;
                 }
-                else if (ppp.X < MaxRect.X)//添加的x坐标小于原x坐标
+                else if (point.X < MaxRect.X)//添加的x坐标小于原x坐标
                 {
-                    MaxRect.Width = MaxRect.Right - ppp.X;
-                    MaxRect.X = ppp.X;
+                    MaxRect.Width = MaxRect.Right - point.X;
+                    MaxRect.X = point.X;
                 }
                 //若后添加的y坐标大于原y坐标，则矩形的宽度变化
-                if (ppp.Y >= MaxRect.Bottom)
+                if (point.Y >= MaxRect.Bottom)
                 {
-                    MaxRect.Height = ppp.Y - MaxRect.Y + 1;
+                    MaxRect.Height = point.Y - MaxRect.Y + 1;
                 }
-                if (ppp.Y < MaxRect.Y)//添加的y坐标小于原y坐标，则矩形的宽度变化
+                if (point.Y < MaxRect.Y)//添加的y坐标小于原y坐标，则矩形的宽度变化
                 {
-                    MaxRect.Height = MaxRect.Bottom - ppp.Y;
-                    MaxRect.Y = ppp.Y;
+                    MaxRect.Height = MaxRect.Bottom - point.Y;
+                    MaxRect.Y = point.Y;
                 }
             }
             return 0;
@@ -146,12 +146,12 @@ namespace Led
         /// 插入一个灯
         /// </summary>
         /// <param name="index"></param>
-        /// <param name="ppp"></param>
+        /// <param name="point"></param>
         /// <returns></returns>
-        public int InsertTubeAt(int index, Point ppp)
+        public int InsertTubeAt(int index, Point point)
         {
             // The inserted tube starts unselected. MaxRect does not change on insert.
-            TubePoint.Insert(index, ppp);
+            TubePoint.Insert(index, point);
             TubeMode.Insert(index, 0);
             return 0;
         }
@@ -159,13 +159,13 @@ namespace Led
         /// <summary>
         /// 查找灯并返回其索引
         /// </summary>
-        /// <param name="ppp"></param>
+        /// <param name="point"></param>
         /// <returns></returns>
-        public int FindTube(Point ppp)
+        public int FindTube(Point point)
         {
             for (int i = 0; i < TubeMax(); i++)
             {
-                if (ppp == TubePoint[i])
+                if (point == TubePoint[i])
                     return i;
             }
             return -1;
@@ -175,37 +175,37 @@ namespace Led
         /// 单列灯移动一个数值（向x、y上移动），更改其单列中的改灯的坐标位置
         /// </summary>
         /// <param name="index">单列灯中索引，不改变单个灯位置，不添加删除灯</param>
-        /// <param name="ppp"></param>
+        /// <param name="offset"></param>
         /// <returns></returns>
-        public int MoveTube(int index, Point ppp)
+        public int MoveTube(int index, Point offset)
         {
             // Point is a struct, so the offset only changes this copy until it is written back
             // into the list.
             Point pt = TubePoint[index];
-            pt.Offset(ppp);
+            pt.Offset(offset);
             TubePoint.RemoveAt(index);
             TubePoint.Insert(index, pt);
             return 0;
         }
 
         /// <summary>
-        /// Adds a CTubeData for every tube at ppp, duplicates included, and returns how many of
+        /// Adds a CTubeData for every tube at point, duplicates included, and returns how many of
         /// those tubes are selected.
         /// </summary>
-        public int FindTube(Point ppp, int control, int port, List<CTubeData> ttt)
+        public int FindTube(Point point, int control, int port, List<CTubeData> found)
         {
-            int mm = 0;
+            int selected = 0;
             for (int i = 0; i < TubeMax(); i++)
             {
-                if (ppp == TubePoint[i])
+                if (point == TubePoint[i])
                 {
-                    CTubeData dy = new CTubeData(control, port, i);
-                    ttt.Add(dy);
+                    CTubeData tube = new CTubeData(control, port, i);
+                    found.Add(tube);
                     if (TubeMode[i] == 1)//1时将灯进行选择
-                        mm++;
+                        selected++;
                 }
             }
-            return mm;
+            return selected;
         }
 
         /// <summary>
@@ -238,11 +238,11 @@ namespace Led
         /// 将区域内的灯设置为选择状态
         /// </summary>
         /// <param name="s_area"></param>
-        /// <param name="ccc"></param>
-        /// <param name="ppp"></param>
-        /// <param name="ttt"></param>
+        /// <param name="control"></param>
+        /// <param name="port"></param>
+        /// <param name="selected"></param>
         /// <returns></returns>
-        public int SeleteTubeArea(Rectangle s_area, int ccc, int ppp, List<CTubeData> ttt)
+        public int SeleteTubeArea(Rectangle s_area, int control, int port, List<CTubeData> selected)
         {
             for (int i = 0; i < TubeMax(); i++)
             {
@@ -251,7 +251,7 @@ namespace Led
                     // Only tubes that were unselected are recorded, so a repeated marquee pass
                     // does not add the same tube twice.
                     if (TubeMode[i] == 0)
-                        ttt.Add(new CTubeData(ccc, ppp, i)); //最新的灯置于前
+                        selected.Add(new CTubeData(control, port, i)); //最新的灯置于前
                     TubeMode[i] = 1;//选择状态
                 }
             }

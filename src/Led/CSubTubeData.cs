@@ -62,38 +62,38 @@ namespace Led
             PortData.Add(a);
             return 0;
         }
-        public int AddPort(CPortTubeData ppp)
+        public int AddPort(CPortTubeData port)
         {
-            PortData.Add(ppp);
+            PortData.Add(port);
             // The first port's box is taken as is, so the initial zero-sized rectangle never drags
             // the union towards the origin.
             if (PortMax() == 1)
             {
-                MaxRect = ppp.MaxRect;
+                MaxRect = port.MaxRect;
             }
             else
             {
                 // A port wholly to the right widens the box while keeping its left edge, e.g.
                 // X=0,W=10 plus a port ending at 15 gives W=15.
-                if (ppp.MaxRect.Right > MaxRect.Right)
+                if (port.MaxRect.Right > MaxRect.Right)
                 {
-                    MaxRect.Width = MaxRect.Width + ppp.MaxRect.Right - MaxRect.Right;
+                    MaxRect.Width = MaxRect.Width + port.MaxRect.Right - MaxRect.Right;
                 }
                 // Recomputed from Right before X moves so the right edge stays put; e.g. Right=15
                 // and a port at X=-5 gives X=-5,W=20.
-                if (ppp.MaxRect.X < MaxRect.X)
+                if (port.MaxRect.X < MaxRect.X)
                 {
-                    MaxRect.Width = MaxRect.Right - ppp.MaxRect.X;
-                    MaxRect.X = ppp.MaxRect.X;
+                    MaxRect.Width = MaxRect.Right - port.MaxRect.X;
+                    MaxRect.X = port.MaxRect.X;
                 }
-                if (ppp.MaxRect.Bottom > MaxRect.Bottom)
+                if (port.MaxRect.Bottom > MaxRect.Bottom)
                 {
-                    MaxRect.Height = MaxRect.Height + ppp.MaxRect.Bottom - MaxRect.Bottom;
+                    MaxRect.Height = MaxRect.Height + port.MaxRect.Bottom - MaxRect.Bottom;
                 }
-                if (ppp.MaxRect.Y < MaxRect.Y)
+                if (port.MaxRect.Y < MaxRect.Y)
                 {
-                    MaxRect.Height = MaxRect.Bottom - ppp.MaxRect.Y;
-                    MaxRect.Y = ppp.MaxRect.Y;
+                    MaxRect.Height = MaxRect.Bottom - port.MaxRect.Y;
+                    MaxRect.Y = port.MaxRect.Y;
                 }
             }
             return 0;

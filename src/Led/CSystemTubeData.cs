@@ -630,10 +630,10 @@ namespace Led
             this.m_MoveState = MoveState.Idle;
             return 0;
         }
-        public int MoveStateSet(MoveState mmm)
+        public int MoveStateSet(MoveState state)
         {
             if (this.m_MoveState != MoveState.Idle) return -1;
-            switch (mmm)
+            switch (state)
             {
                 case MoveState.Insert:
                     {
@@ -651,7 +651,7 @@ namespace Led
                         break;
                     }
             }
-            this.m_MoveState = mmm;
+            this.m_MoveState = state;
             return 0;
         }
 
@@ -753,9 +753,9 @@ namespace Led
             this.m_SubTube[num].Clear();
             this.CheckedAllControl();
         }
-        public void ClearControl(int idexC, int indexP)
+        public void ClearControl(int indexC, int indexP)
         {
-            this.m_SubTube[idexC].PortData[indexP].Clear();
+            this.m_SubTube[indexC].PortData[indexP].Clear();
             this.CheckedAllControl();
         }
 
@@ -772,11 +772,11 @@ namespace Led
                     {
                         if (this.m_SubTube[i].PortData[j].TubeMode[k] == 1)
                         {
-                            CTubeData ttt = new CTubeData();
-                            ttt.control = i;
-                            ttt.port = j;
-                            ttt.index = k;
-                            this.m_SelectTube.Add(ttt);
+                            CTubeData tube = new CTubeData();
+                            tube.control = i;
+                            tube.port = j;
+                            tube.index = k;
+                            this.m_SelectTube.Add(tube);
                         }
                     }
                 }
@@ -859,22 +859,22 @@ namespace Led
             this.m_CpyTubeData = this.m_SubTube[index].Copy();
             return this.m_SubTube[index].Copy();
         }
-        public CPortTubeData CopyPortFromList(int idexC, int indexP)
+        public CPortTubeData CopyPortFromList(int indexC, int indexP)
         {
-            this.m_CpyPortData = this.m_SubTube[idexC].PortData[indexP].Copy();
-            return this.m_SubTube[idexC].PortData[indexP].Copy();
+            this.m_CpyPortData = this.m_SubTube[indexC].PortData[indexP].Copy();
+            return this.m_SubTube[indexC].PortData[indexP].Copy();
         }
-        public void ReplaceStick(CSubTubeData ttt, int index)
+        public void ReplaceStick(CSubTubeData copied, int index)
         {
             this.m_SubTube[index].Clear();
-            this.m_SubTube[index] = ttt.Copy();
+            this.m_SubTube[index] = copied.Copy();
             this.CheckedAllControl();
         }
 
-        public void ReplaceStickPort(CPortTubeData ttt, int indexC, int indexP)
+        public void ReplaceStickPort(CPortTubeData copied, int indexC, int indexP)
         {
             this.m_SubTube[indexC].PortData[indexP].Clear();
-            this.m_SubTube[indexC].PortData[indexP] = ttt.Copy();
+            this.m_SubTube[indexC].PortData[indexP] = copied.Copy();
             this.CheckedAllControl();
         }
         public int SetAddStickIndex(int index)
@@ -956,49 +956,49 @@ namespace Led
             return pt;
         }
 
-        public Point GetTubePoint(CTubeData ttt)
+        public Point GetTubePoint(CTubeData tube)
         {
             Point mtp;
             mtp = new Point();
-            if (ttt.control == -1)
+            if (tube.control == -1)
             {
-                mtp = this.m_NoConTube.TubePoint[ttt.index];
+                mtp = this.m_NoConTube.TubePoint[tube.index];
             }
             else
             {
-                mtp = this.m_SubTube[ttt.control].PortData[ttt.port].TubePoint[ttt.index];
+                mtp = this.m_SubTube[tube.control].PortData[tube.port].TubePoint[tube.index];
             }
             return mtp;
         }
 
-        public int TubeSelectMode(CTubeData ttt)
+        public int TubeSelectMode(CTubeData tube)
         {
-            if (ttt.control == -1)
+            if (tube.control == -1)
             {
-                if (ttt.index >= this.m_NoConTube.TubeMax()) return -1;
-                return this.m_NoConTube.TubeMode[ttt.index];
+                if (tube.index >= this.m_NoConTube.TubeMax()) return -1;
+                return this.m_NoConTube.TubeMode[tube.index];
             }
             else
             {
-                if (ttt.index >= this.m_SubTube[ttt.control].PortData[ttt.port].TubeMax()) return -1;
-                return this.m_SubTube[ttt.control].PortData[ttt.port].TubeMode[ttt.index];
+                if (tube.index >= this.m_SubTube[tube.control].PortData[tube.port].TubeMax()) return -1;
+                return this.m_SubTube[tube.control].PortData[tube.port].TubeMode[tube.index];
             }
         }
-        public int TubeInsertMode(CTubeData ttt)
+        public int TubeInsertMode(CTubeData tube)
         {
             if (this.m_MoveState != MoveState.Insert) return 0;
-            if (ttt.control != this.m_CurrentTube.control) return 0;
-            if (ttt.port != this.m_CurrentTube.port) return 0;
-            if (ttt.index != this.m_CurrentTube.index) return 0;
+            if (tube.control != this.m_CurrentTube.control) return 0;
+            if (tube.port != this.m_CurrentTube.port) return 0;
+            if (tube.index != this.m_CurrentTube.index) return 0;
 
             return 1;
         }
-        public int TubeDragMode(CTubeData ttt)
+        public int TubeDragMode(CTubeData tube)
         {
             if (this.m_MoveState != MoveState.DragTube) return 0;
-            if (ttt.control != this.m_CurrentTube.control) return 0;
-            if (ttt.port != this.m_CurrentTube.port) return 0;
-            if (ttt.index != this.m_CurrentTube.index) return 0;
+            if (tube.control != this.m_CurrentTube.control) return 0;
+            if (tube.port != this.m_CurrentTube.port) return 0;
+            if (tube.index != this.m_CurrentTube.index) return 0;
             return 1;
         }
         public int AddTube(int x, int y)
@@ -1055,20 +1055,20 @@ namespace Led
             }
             return 0;
         }
-        public int FindTube(int x, int y, List<CTubeData> ttt)
+        public int FindTube(int x, int y, List<CTubeData> found)
         {
             Point pt = this.GetTubePoint(x, y);
-            return this.FindTube(pt, ttt);
+            return this.FindTube(pt, found);
         }
-        public int FindTube(Point ppp, List<CTubeData> ttt)
+        public int FindTube(Point point, List<CTubeData> found)
         {
             int err, count;
-            count = this.m_NoConTube.FindTube(ppp, -1, 0, ttt);
+            count = this.m_NoConTube.FindTube(point, -1, 0, found);
             for (int i = 0; i < this.m_SubTube.Count(); i++)
             {
                 for (int j = 0; j < 8; j++)
                 {
-                    err = this.m_SubTube[i].PortData[j].FindTube(ppp, i, j, ttt);
+                    err = this.m_SubTube[i].PortData[j].FindTube(point, i, j, found);
                     count += err;
                 }
             }
@@ -1112,18 +1112,18 @@ namespace Led
         }
         public int DeleteTubeAt(int index, int control, int port)
         {
-            CTubeData ttt = new CTubeData(control, port, index);
-            if (this.TubeSelectMode(ttt) == 1)
+            CTubeData tube = new CTubeData(control, port, index);
+            if (this.TubeSelectMode(tube) == 1)
             {
                 for (int k = this.m_SelectTube.Count() - 1; k >= 0; k--)
                 {
-                    if (this.m_SelectTube[k].control == ttt.control && this.m_SelectTube[k].port == ttt.port)
+                    if (this.m_SelectTube[k].control == tube.control && this.m_SelectTube[k].port == tube.port)
                     {
-                        if (this.m_SelectTube[k].index == ttt.index)
+                        if (this.m_SelectTube[k].index == tube.index)
                         {
                             this.m_SelectTube.RemoveAt(k);
                         }
-                        else if (this.m_SelectTube[k].index > ttt.index)
+                        else if (this.m_SelectTube[k].index > tube.index)
                         {
                             this.m_SelectTube[k].index -= 1;
                         }
@@ -1154,19 +1154,19 @@ namespace Led
             this.m_SelectTube.Clear();
             return 0;
         }
-        public int InsertTubeAt(CTubeData ttt, Point ppp)
+        public int InsertTubeAt(CTubeData tube, Point point)
         {
-            if (ttt.control == -1)
+            if (tube.control == -1)
             {
-                this.m_NoConTube.InsertTubeAt(ttt.index, ppp);
+                this.m_NoConTube.InsertTubeAt(tube.index, point);
             }
             else
             {
-                this.m_SubTube[ttt.control].PortData[ttt.port].InsertTubeAt(ttt.index, ppp);
+                this.m_SubTube[tube.control].PortData[tube.port].InsertTubeAt(tube.index, point);
             }
             for (int i = 0; i < this.m_SelectTube.Count(); i++)
             {
-                if (this.m_SelectTube[i].control == ttt.control && this.m_SelectTube[i].port == ttt.port && m_SelectTube[i].index >= ttt.index)
+                if (this.m_SelectTube[i].control == tube.control && this.m_SelectTube[i].port == tube.port && m_SelectTube[i].index >= tube.index)
                 {
                     this.m_SelectTube[i].index += 1;
                 }
@@ -1174,53 +1174,53 @@ namespace Led
 
             return 0;
         }
-        public int SelectTubeAt(int control, int port, int index, int vvv)
+        public int SelectTubeAt(int control, int port, int index, int select)
         {
             int i;
             if (control == -1)
             {
-                this.m_NoConTube.SeleteTubeAt(index, vvv);
+                this.m_NoConTube.SeleteTubeAt(index, select);
             }
             else if (control >= 0)
             {
-                this.m_SubTube[control].PortData[port].SeleteTubeAt(index, vvv);
+                this.m_SubTube[control].PortData[port].SeleteTubeAt(index, select);
             }
             for (i = 0; i < this.m_SelectTube.Count(); i++)
             {
                 if (this.m_SelectTube[i].control == control && this.m_SelectTube[i].port == port && m_SelectTube[i].index == index)
                 {
-                    if (vvv == 0)
+                    if (select == 0)
                     {
                         this.m_SelectTube.RemoveAt(i);
                     }
                     break;
                 }
             }
-            if ((i == this.m_SelectTube.Count()) && (vvv == 1))
+            if ((i == this.m_SelectTube.Count()) && (select == 1))
             {
                 this.m_SelectTube.Add(new CTubeData(control, port, index));
             }
             return 0;
         }
-        public int SelectTubeAt(CTubeData ttt, int vvv)
+        public int SelectTubeAt(CTubeData tube, int select)
         {
-            this.SelectTubeAt(ttt.control, ttt.port, ttt.index, vvv);
+            this.SelectTubeAt(tube.control, tube.port, tube.index, select);
             return 0;
         }
-        public int SelectTubeCurrent(int vvv)
+        public int SelectTubeCurrent(int select)
         {
-            this.SelectTubeAt(this.m_CurrentTube.control, this.m_CurrentTube.port, this.m_CurrentTube.index, vvv);
+            this.SelectTubeAt(this.m_CurrentTube.control, this.m_CurrentTube.port, this.m_CurrentTube.index, select);
             return 0;
         }
 
-        public int SelectPortCurrent(int vvv)
+        public int SelectPortCurrent(int select)
         {
             if (this.m_CurrentTube.control >= 0)
             {
                 CPortTubeData prt = this.m_SubTube[this.m_CurrentTube.control].PortData[this.m_CurrentTube.port];
                 for (int i = 0; i < prt.TubeMax(); i++)
                 {
-                    this.SelectTubeAt(this.m_CurrentTube.control, this.m_CurrentTube.port, i, vvv);
+                    this.SelectTubeAt(this.m_CurrentTube.control, this.m_CurrentTube.port, i, select);
                 }
             }
             return 0;
@@ -1259,20 +1259,20 @@ namespace Led
 
         public int SelectMove(int x, int y)
         {
-            CTubeData ttt;
+            CTubeData tube;
             Point offset = this.GetTubePoint(x, y);
             offset.X -= this.m_RefPoint.X;
             offset.Y -= this.m_RefPoint.Y;
             for (int i = 0; i < this.m_SelectTube.Count(); i++)
             {
-                ttt = this.m_SelectTube[i];
-                if (ttt.control == -1)
+                tube = this.m_SelectTube[i];
+                if (tube.control == -1)
                 {
-                    this.m_NoConTube.MoveTube(ttt.index, offset);
+                    this.m_NoConTube.MoveTube(tube.index, offset);
                 }
                 else
                 {
-                    this.m_SubTube[ttt.control].PortData[ttt.port].MoveTube(ttt.index, offset);
+                    this.m_SubTube[tube.control].PortData[tube.port].MoveTube(tube.index, offset);
                 }
             }
             return 0;
@@ -1454,27 +1454,27 @@ namespace Led
             }
             return 0;
         }
-        public int DrawPort(CPortTubeData ppp, string port_sss, bool wire_en, bool num_en, SolidBrush fill_brush, int index)
+        public int DrawPort(CPortTubeData port, string port_name, bool wire_en, bool num_en, SolidBrush fill_brush, int index)
         {
-            RectIntersect(ppp.MaxRect);
+            RectIntersect(port.MaxRect);
             int i;
             int maxport;
             int sx, sy;
             int ex, ey;
-            Color color_tube = Color.FromArgb(ppp.TubeColor);
+            Color color_tube = Color.FromArgb(port.TubeColor);
             Pen penTube = new Pen(color_tube, 1);
-            Color color_wire = Color.FromArgb(ppp.WireColor);
+            Color color_wire = Color.FromArgb(port.WireColor);
             Pen penWire = new Pen(color_wire, 1);
 
             Font drawFont = new Font("宋体", 12);
             SolidBrush drawBrush = new SolidBrush(Color.Red);
 
-            maxport = ppp.TubeMax();
+            maxport = port.TubeMax();
             if (maxport > 0)
             {
-                sx = ppp.TubePoint[0].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
-                sy = ppp.TubePoint[0].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
-                if (ppp.TubeMode[0] == 1)
+                sx = port.TubePoint[0].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
+                sy = port.TubePoint[0].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
+                if (port.TubeMode[0] == 1)
                 {
                 }
                 else if (this.m_MoveState == MoveState.DragTube && index == 0)
@@ -1483,7 +1483,7 @@ namespace Led
                 else
                 {
                     grap.FillEllipse(fill_brush, sx - this.mt_TubeDiameter / 2, sy - this.mt_TubeDiameter / 2, this.mt_TubeDiameter, this.mt_TubeDiameter);
-                    grap.DrawString(port_sss, drawFont, drawBrush, sx - 44, sy - 16);
+                    grap.DrawString(port_name, drawFont, drawBrush, sx - 44, sy - 16);
                     if (num_en == true)
                     {
                         StringFormat drawFormat = new StringFormat();
@@ -1495,9 +1495,9 @@ namespace Led
                 }
                 for (i = 1; i < maxport; i++)
                 {
-                    ex = ppp.TubePoint[i].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
-                    ey = ppp.TubePoint[i].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
-                    if (ppp.TubeMode[i] == 1)
+                    ex = port.TubePoint[i].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
+                    ey = port.TubePoint[i].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
+                    if (port.TubeMode[i] == 1)
                     {
                     }
                     else if (this.m_MoveState == MoveState.DragTube && index == i)
@@ -1520,7 +1520,7 @@ namespace Led
                     if (wire_en == false)
                     {
                     }
-                    else if ((ppp.TubeMode[i] == 1) || (ppp.TubeMode[i - 1] == 1))
+                    else if ((port.TubeMode[i] == 1) || (port.TubeMode[i - 1] == 1))
                     {
                     }
                     else if (this.m_MoveState == MoveState.DragTube && (index == i || index == (i - 1)))
@@ -1543,7 +1543,7 @@ namespace Led
         {
             int sx, sy;
             int ex, ey;
-            CTubeData ttt = new CTubeData(0, 0, 0);
+            CTubeData tube = new CTubeData(0, 0, 0);
             Point pt;
             pt = new Point();
 
@@ -1570,14 +1570,14 @@ namespace Led
             }
             for (int i = 0; i < this.m_SelectTube.Count(); i++)
             {
-                ttt.control = this.m_SelectTube[i].control;
-                ttt.port = this.m_SelectTube[i].port;
-                ttt.index = this.m_SelectTube[i].index;
-                pt = this.GetTubePoint(ttt);
+                tube.control = this.m_SelectTube[i].control;
+                tube.port = this.m_SelectTube[i].port;
+                tube.index = this.m_SelectTube[i].index;
+                pt = this.GetTubePoint(tube);
                 sx = (pt.X + offset.X) * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
                 sy = (pt.Y + offset.Y) * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
-                if (ttt.control == -1)
+                if (tube.control == -1)
                 {
                     grap.FillEllipse(fill_brush, sx - this.mt_TubeDiameter / 2, sy - this.mt_TubeDiameter / 2, this.mt_TubeDiameter, this.mt_TubeDiameter);
                     grap.DrawEllipse(Pen_Select_tube, sx - this.mt_TubeDiameter / 2, sy - this.mt_TubeDiameter / 2, this.mt_TubeDiameter, this.mt_TubeDiameter);
@@ -1592,20 +1592,20 @@ namespace Led
                         drawFormat.Alignment = StringAlignment.Center;
                         drawFormat.LineAlignment = StringAlignment.Center;
                         RectangleF drawRect = new RectangleF(sx - 24, sy - 24, 48, 48);
-                        grap.DrawString((ttt.index + 1).ToString(), drawFont, drawBrush, drawRect, drawFormat);
+                        grap.DrawString((tube.index + 1).ToString(), drawFont, drawBrush, drawRect, drawFormat);
                     }
-                    if (ttt.index == 0)
+                    if (tube.index == 0)
                     {
-                        grap.DrawString("C" + (ttt.control + 1).ToString() + "P" + (ttt.port + 1).ToString(), drawFont, drawBrush, sx - 40, sy - 6);
+                        grap.DrawString("C" + (tube.control + 1).ToString() + "P" + (tube.port + 1).ToString(), drawFont, drawBrush, sx - 40, sy - 6);
 
                     }
-                    else if (0 == this.TubeInsertMode(ttt))
+                    else if (0 == this.TubeInsertMode(tube))
                     {
-                        ttt.index -= 1;
-                        if (0 == this.TubeDragMode(ttt))
+                        tube.index -= 1;
+                        if (0 == this.TubeDragMode(tube))
                         {
-                            pt = this.GetTubePoint(ttt);
-                            if (1 == this.TubeSelectMode(ttt))
+                            pt = this.GetTubePoint(tube);
+                            if (1 == this.TubeSelectMode(tube))
                             {
                                 pt.X += offset.X;
                                 pt.Y += offset.Y;
@@ -1615,12 +1615,12 @@ namespace Led
 
                             grap.DrawLine(penWire, sx, sy, ex, ey);
                         }
-                        ttt.index += 1;
+                        tube.index += 1;
                     }
-                    ttt.index += 1;
-                    if ((0 == this.TubeSelectMode(ttt)) && (0 == this.TubeInsertMode(ttt)) && (0 == this.TubeDragMode(ttt)))
+                    tube.index += 1;
+                    if ((0 == this.TubeSelectMode(tube)) && (0 == this.TubeInsertMode(tube)) && (0 == this.TubeDragMode(tube)))
                     {
-                        pt = this.GetTubePoint(ttt);
+                        pt = this.GetTubePoint(tube);
                         ex = pt.X * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
                         ey = pt.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
@@ -1773,7 +1773,7 @@ namespace Led
             return 0;
         }
 
-        public int DrawAutoGen(Point ppp)
+        public int DrawAutoGen(Point start)
         {
             int i;
             int max;
@@ -1783,19 +1783,19 @@ namespace Led
 
             Point pt = new Point(0, 0);
 
-            CPortTubeData ptd = this.m_AutoGen.GenTubeData(ppp);
+            CPortTubeData ptd = this.m_AutoGen.GenTubeData(start);
             if (ptd.TubeMax() == 0) return 0;
 
             if (this.m_AutoGen.U_D_Mode == 1)
             {
-                ppp.Y -= (this.m_AutoGen.m_TubeH - 1) * this.m_AutoGen.m_GridH;
+                start.Y -= (this.m_AutoGen.m_TubeH - 1) * this.m_AutoGen.m_GridH;
             }
             if (this.m_AutoGen.L_R_Mode == 1)
             {
-                ppp.X -= (this.m_AutoGen.m_TubeW - 1) * this.m_AutoGen.m_GridW;
+                start.X -= (this.m_AutoGen.m_TubeW - 1) * this.m_AutoGen.m_GridW;
             }
-            sx = ppp.X * mt_GridSize + m_OffsetSize.X;
-            sy = ppp.Y * mt_GridSize + m_OffsetSize.Y;
+            sx = start.X * mt_GridSize + m_OffsetSize.X;
+            sy = start.Y * mt_GridSize + m_OffsetSize.Y;
             mwidth = this.m_AutoGen.width * this.mt_GridSize;
             mheight = this.m_AutoGen.height * this.mt_GridSize;
             Brush fill_brush = new SolidBrush(Color.Gray);
@@ -2139,21 +2139,21 @@ namespace Led
         }
 
         /*保存函数*/
-        public int WriteToXml(XmlTextWriter www, string w_name)
+        public int WriteToXml(XmlTextWriter writer, string w_name)
         {
-            www.WriteStartElement(w_name);
+            writer.WriteStartElement(w_name);
 
 
 
-            XmlReadWrite.WriteToXml(www, "m_TubeSize", this.m_TubeSize);
-            XmlReadWrite.WriteToXml(www, "m_TubeSpace", this.m_TubeSpace);
-            XmlReadWrite.WriteToXml(www, "m_SystemTube", this.m_SystemTube);
-            XmlReadWrite.WriteToXml(www, "m_SubTube", this.m_SubTube);
-            XmlReadWrite.WriteToXml(www, "m_NoSubTube", this.m_NoSubTube);
-            XmlReadWrite.WriteToXml(www, "m_NoConTube", this.m_NoConTube);
+            XmlReadWrite.WriteToXml(writer, "m_TubeSize", this.m_TubeSize);
+            XmlReadWrite.WriteToXml(writer, "m_TubeSpace", this.m_TubeSpace);
+            XmlReadWrite.WriteToXml(writer, "m_SystemTube", this.m_SystemTube);
+            XmlReadWrite.WriteToXml(writer, "m_SubTube", this.m_SubTube);
+            XmlReadWrite.WriteToXml(writer, "m_NoSubTube", this.m_NoSubTube);
+            XmlReadWrite.WriteToXml(writer, "m_NoConTube", this.m_NoConTube);
 
 
-            www.WriteEndElement();
+            writer.WriteEndElement();
 
             return 0;
 
@@ -2161,49 +2161,49 @@ namespace Led
         public int WriteSystemTubeDataToXml(string srcfile)
         {
 
-            XmlTextWriter www = new XmlTextWriter(srcfile, null);
-            www.WriteStartDocument();
-            www.WriteComment("CSystemTubeData info store");
-            this.WriteToXml(www, "SystemTubeDataStore");
-            www.WriteEndDocument();
+            XmlTextWriter writer = new XmlTextWriter(srcfile, null);
+            writer.WriteStartDocument();
+            writer.WriteComment("CSystemTubeData info store");
+            this.WriteToXml(writer, "SystemTubeDataStore");
+            writer.WriteEndDocument();
 
-            www.Close();
+            writer.Close();
 
             return 0;
         }
 
-        public int ReadFromXml(XmlTextReader rrr)
+        public int ReadFromXml(XmlTextReader reader)
         {
             int mode = 0;
 
-            while (rrr.Read())
+            while (reader.Read())
             {
-                switch (rrr.NodeType)
+                switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:
-                        if (rrr.Name == "m_TubeSize")
+                        if (reader.Name == "m_TubeSize")
                         {
-                            m_TubeSize = XmlReadWrite.ReadFromXml(rrr, m_TubeSize);
+                            m_TubeSize = XmlReadWrite.ReadFromXml(reader, m_TubeSize);
                         }
-                        else if (rrr.Name == "m_TubeSpace")
+                        else if (reader.Name == "m_TubeSpace")
                         {
-                            m_TubeSpace = XmlReadWrite.ReadFromXml(rrr, m_TubeSpace);
+                            m_TubeSpace = XmlReadWrite.ReadFromXml(reader, m_TubeSpace);
                         }
-                        else if (rrr.Name == "m_SystemTube")
+                        else if (reader.Name == "m_SystemTube")
                         {
-                            m_SystemTube = XmlReadWrite.ReadFromXml(rrr, m_SystemTube);
+                            m_SystemTube = XmlReadWrite.ReadFromXml(reader, m_SystemTube);
                         }
-                        else if (rrr.Name == "m_SubTube")
+                        else if (reader.Name == "m_SubTube")
                         {
-                            m_SubTube = XmlReadWrite.ReadFromXml(rrr, m_SubTube);
+                            m_SubTube = XmlReadWrite.ReadFromXml(reader, m_SubTube);
                         }
-                        else if (rrr.Name == "m_NoSubTube")
+                        else if (reader.Name == "m_NoSubTube")
                         {
-                            m_NoSubTube = XmlReadWrite.ReadFromXml(rrr, m_NoSubTube);
+                            m_NoSubTube = XmlReadWrite.ReadFromXml(reader, m_NoSubTube);
                         }
-                        else if (rrr.Name == "m_NoConTube")
+                        else if (reader.Name == "m_NoConTube")
                         {
-                            m_NoConTube = XmlReadWrite.ReadFromXml(rrr, m_NoConTube);
+                            m_NoConTube = XmlReadWrite.ReadFromXml(reader, m_NoConTube);
                         }
                         break;
                     case XmlNodeType.EndElement:
@@ -2228,16 +2228,16 @@ namespace Led
         public int ReadSystemTubeDataFormXml(string srcfile)
         {
             int mode = 0;
-            XmlTextReader rrr = new XmlTextReader(srcfile);
-            rrr.XmlResolver = null;
-            while (rrr.Read())
+            XmlTextReader reader = new XmlTextReader(srcfile);
+            reader.XmlResolver = null;
+            while (reader.Read())
             {
-                switch (rrr.NodeType)
+                switch (reader.NodeType)
                 {
                     case XmlNodeType.Element:
-                        if (rrr.Name == "SystemTubeDataStore")
+                        if (reader.Name == "SystemTubeDataStore")
                         {
-                            this.ReadFromXml(rrr);
+                            this.ReadFromXml(reader);
                         }
                         break;
                     case XmlNodeType.EndElement:
@@ -2258,7 +2258,7 @@ namespace Led
                 }
             }// while read
 
-            rrr.Close();
+            reader.Close();
             if (File.Exists(srcfile))
             {
                 File.Delete(srcfile);
@@ -2285,7 +2285,7 @@ namespace Led
             byte[] datas = new byte[sfs.Length];
             BinaryWriter bw = new BinaryWriter(dfs);
             sfs.Read(datas, 0, (int)sfs.Length);
-            long vvvv;
+            long xmlLength;
             int index;
             if (datas.Length < 42)
             {
@@ -2294,16 +2294,16 @@ namespace Led
                 sfs.Close();
                 return -1;
             }
-            vvvv = ((uint)datas[38] << 24) | ((uint)datas[39] << 16) | ((uint)datas[40] << 8) | ((uint)datas[41]);
-            if ((vvvv > 0) && (256 + vvvv > datas.Length))
+            xmlLength = ((uint)datas[38] << 24) | ((uint)datas[39] << 16) | ((uint)datas[40] << 8) | ((uint)datas[41]);
+            if ((xmlLength > 0) && (256 + xmlLength > datas.Length))
             {
                 bw.Close();
                 dfs.Close();
                 sfs.Close();
                 return -1;
             }
-            byte[] datasdst = new byte[vvvv];
-            for (index = 0; index < vvvv; index++)
+            byte[] datasdst = new byte[xmlLength];
+            for (index = 0; index < xmlLength; index++)
             {
                 datasdst[index] = datas[256 + index];
             }

@@ -744,7 +744,7 @@ namespace Led
 
 		private autosortwnd m_AutoSortWnd = new autosortwnd();				//自动布线窗口指针
 
-		private CAutoPlaceTube m_aaa = new CAutoPlaceTube();				//自动布线数据指针
+		private CAutoPlaceTube m_AutoGen = new CAutoPlaceTube();				//自动布线数据指针
 
 		public FormInOutImport m_InoutImport = new FormInOutImport();		//端口导入导出操作指针
 
@@ -1257,11 +1257,11 @@ namespace Led
 
 					openfilename = "";//清空文件名字
 
-					string ppp = opfile.FileName;
+					string filePath = opfile.FileName;
 
-					openfilename = ppp;
+					openfilename = filePath;
 
-					string fileName = Path.GetFileName(ppp);//获取文件名字
+					string fileName = Path.GetFileName(filePath);//获取文件名字
 
 					string curPath = GetCurExePath() + @"\Ini";
 
@@ -1278,7 +1278,7 @@ namespace Led
 
 					curPath = curPath + ".xml"	;		
 					//--读取lwf文件为结构体数据，并保存操作好的文件到更新的文件里面；目的只要xml文件，去点lwf文件
-					int nRet = g_SystemTubeData.ReadSystemTubeDataFormLwf(ppp,curPath);
+					int nRet = g_SystemTubeData.ReadSystemTubeDataFormLwf(filePath,curPath);
 
 					if (nRet == -1)
 					{
@@ -1401,26 +1401,26 @@ namespace Led
 
 			IniFileReadAndWrite iniFileReadAndWrite = new IniFileReadAndWrite(path);
 
-			int nnn = g_SystemTubeData.GetVpointNum();
+			int vpointNum = g_SystemTubeData.GetVpointNum();
 
-			int mmmm = g_SystemTubeData.GetHpointNum();
+			int hpointNum = g_SystemTubeData.GetHpointNum();
 
-			int vvvvv = g_SystemTubeData.GetControlNum();
+			int controlNum = g_SystemTubeData.GetControlNum();
 
 			// The ini keeps the saved path so the next start reopens it, together with the point,
 			// size and controller counts. In these calls the value comes before the key name.
-			int sss = g_SystemTubeData.AllTubeNum();
+			int pointNum = g_SystemTubeData.AllTubeNum();
 			//保存配置文件信息
 			iniFileReadAndWrite.WriteValue("information",
 			openfilename, "filepath");
 			iniFileReadAndWrite.WriteValue("information",
-			sss.ToString(), "pointNum");
+			pointNum.ToString(), "pointNum");
 			iniFileReadAndWrite.WriteValue("information",
-			nnn.ToString(), "VpointNum");
+			vpointNum.ToString(), "VpointNum");
 			iniFileReadAndWrite.WriteValue("information",
-			mmmm.ToString(), "HpointNum");
+			hpointNum.ToString(), "HpointNum");
 			iniFileReadAndWrite.WriteValue("information",
-			vvvvv.ToString(), "ControlNum");
+			controlNum.ToString(), "ControlNum");
 
 		}
 
@@ -1438,11 +1438,11 @@ namespace Led
 
 			if (savefile.ShowDialog() == DialogResult.OK)
 			{
-				string ppp = savefile.FileName;
+				string filePath = savefile.FileName;
 
-				openfilename = ppp;
+				openfilename = filePath;
 
-				string fileName = Path.GetFileName(ppp);
+				string fileName = Path.GetFileName(filePath);
 
 				string curPath = GetCurExePath() + @"\Ini";
 
@@ -1464,7 +1464,7 @@ namespace Led
 				// file reopened at the next start.
 				g_SystemTubeData.WriteSystemTubeDataToXml(curPath);
 
-				int nRet = g_SystemTubeData.WriteSystemTubeDataToLwf(curPath, ppp);
+				int nRet = g_SystemTubeData.WriteSystemTubeDataToLwf(curPath, filePath);
 
 				if (nRet == -1)
 				{
@@ -1484,24 +1484,24 @@ namespace Led
 
 				IniFileReadAndWrite iniFileReadAndWrite = new IniFileReadAndWrite(path);
 
-				int nnn = g_SystemTubeData.GetVpointNum();
+				int vpointNum = g_SystemTubeData.GetVpointNum();
 
-				int mmmm = g_SystemTubeData.GetHpointNum();
+				int hpointNum = g_SystemTubeData.GetHpointNum();
 
-				int vvvvv= g_SystemTubeData.GetControlNum();
+				int controlNum= g_SystemTubeData.GetControlNum();
 
-				int sss= g_SystemTubeData.AllTubeNum();
+				int pointNum= g_SystemTubeData.AllTubeNum();
 
 				iniFileReadAndWrite.WriteValue("information",
 				openfilename, "filepath");
 				iniFileReadAndWrite.WriteValue("information",
-				sss.ToString(), "pointNum");
+				pointNum.ToString(), "pointNum");
 				iniFileReadAndWrite.WriteValue("information",
-				nnn.ToString(), "VpointNum");
+				vpointNum.ToString(), "VpointNum");
 				iniFileReadAndWrite.WriteValue("information",
-				mmmm.ToString(), "HpointNum");
+				hpointNum.ToString(), "HpointNum");
 				iniFileReadAndWrite.WriteValue("information",
-				vvvvv.ToString(), "ControlNum");
+				controlNum.ToString(), "ControlNum");
 
 
 			}
@@ -3518,10 +3518,10 @@ namespace Led
 				for (int j = 0; j < 8; j++)
 				{
 
-					int todayNum = g_SystemTubeData.TubeMax(i, j);
+					int tubeNum = g_SystemTubeData.TubeMax(i, j);
 
 					ControlTree.Nodes[0].Nodes[i].Nodes[j].Text
-					= "(" + (i + 1).ToString() + ")" + "端口" + (j + 1).ToString() + "  灯具数" + todayNum;
+					= "(" + (i + 1).ToString() + ")" + "端口" + (j + 1).ToString() + "  灯具数" + tubeNum;
 
 				}
 
@@ -3663,7 +3663,7 @@ namespace Led
 		/// offset, so undo and redo do not move the view. The tree is rebuilt and the tree
 		/// selection reset because the snapshot may hold a different number of controllers.
 		/// </summary>
-		private int RestoreFrom(CSystemTubeData aaa)
+		private int RestoreFrom(CSystemTubeData snapshot)
 		{           //恢复操作将原有的缩发 和偏移量，当做该数据的
 
 			int curscale = g_SystemTubeData.m_ScaleStep;
@@ -3671,7 +3671,7 @@ namespace Led
 			Point curoffset = g_SystemTubeData.GetOffset();
 
 			// Copied again, so editing the restored data never touches the history entry.
-			g_SystemTubeData = aaa.Copy();
+			g_SystemTubeData = snapshot.Copy();
 
 			g_SystemTubeData.m_ScaleStep = curscale;
 
@@ -3801,11 +3801,11 @@ namespace Led
 		/// <summary>
 		/// 鼠标上次的点击记录
 		/// </summary>
-		public int MousePointSave(Point mouse_ppp)
+		public int MousePointSave(Point mousePoint)
 		{
-			m_MouseLast.X = mouse_ppp.X;
+			m_MouseLast.X = mousePoint.X;
 
-			m_MouseLast.Y = mouse_ppp.Y;
+			m_MouseLast.Y = mousePoint.Y;
 
 			// Sets the reference point. MouseDown then calls SetRefPoint again to read the hit
 			// result.

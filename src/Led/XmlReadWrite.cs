@@ -10,85 +10,85 @@ namespace Led
     /// </summary>
     public static class XmlReadWrite
     {
-        public static void WriteToXml(XmlTextWriter www, string name, int value)
+        public static void WriteToXml(XmlTextWriter writer, string name, int value)
         {
-            www.WriteElementString(name, XmlConvert.ToString(value));
+            writer.WriteElementString(name, XmlConvert.ToString(value));
         }
 
-        public static int ReadFromXml(XmlTextReader rrr, int value)
+        public static int ReadFromXml(XmlTextReader reader, int value)
         {
-            if (rrr.IsEmptyElement) return value;
-            rrr.Read();//文本
-            value = XmlConvert.ToInt32(rrr.Value);
-            rrr.Read();//结束标记
+            if (reader.IsEmptyElement) return value;
+            reader.Read();//文本
+            value = XmlConvert.ToInt32(reader.Value);
+            reader.Read();//结束标记
             return value;
         }
 
-        public static void WriteToXml(XmlTextWriter www, string name, Point value)
+        public static void WriteToXml(XmlTextWriter writer, string name, Point value)
         {
-            www.WriteStartElement(name);
-            www.WriteAttributeString("X", XmlConvert.ToString(value.X));
-            www.WriteAttributeString("Y", XmlConvert.ToString(value.Y));
-            www.WriteEndElement();
+            writer.WriteStartElement(name);
+            writer.WriteAttributeString("X", XmlConvert.ToString(value.X));
+            writer.WriteAttributeString("Y", XmlConvert.ToString(value.Y));
+            writer.WriteEndElement();
         }
 
-        public static Point ReadFromXml(XmlTextReader rrr, Point value)
+        public static Point ReadFromXml(XmlTextReader reader, Point value)
         {
-            value.X = XmlConvert.ToInt32(rrr.GetAttribute("X"));
-            value.Y = XmlConvert.ToInt32(rrr.GetAttribute("Y"));
+            value.X = XmlConvert.ToInt32(reader.GetAttribute("X"));
+            value.Y = XmlConvert.ToInt32(reader.GetAttribute("Y"));
             return value;
         }
 
         /// <summary>
         /// 端口：颜色和按顺序的灯点
         /// </summary>
-        public static void WriteToXml(XmlTextWriter www, string name, CPortTubeData value)
+        public static void WriteToXml(XmlTextWriter writer, string name, CPortTubeData value)
         {
-            www.WriteStartElement(name);
-            www.WriteAttributeString("TubeColor", XmlConvert.ToString(value.TubeColor));
-            www.WriteAttributeString("WireColor", XmlConvert.ToString(value.WireColor));
+            writer.WriteStartElement(name);
+            writer.WriteAttributeString("TubeColor", XmlConvert.ToString(value.TubeColor));
+            writer.WriteAttributeString("WireColor", XmlConvert.ToString(value.WireColor));
             for (int i = 0; i < value.TubeMax(); i++)
             {
-                WriteToXml(www, "Tube", value.TubePoint[i]);
+                WriteToXml(writer, "Tube", value.TubePoint[i]);
             }
-            www.WriteEndElement();
+            writer.WriteEndElement();
         }
 
-        public static CPortTubeData ReadFromXml(XmlTextReader rrr, CPortTubeData value)
+        public static CPortTubeData ReadFromXml(XmlTextReader reader, CPortTubeData value)
         {
             CPortTubeData ptd = new CPortTubeData();
-            ptd.TubeColor = XmlConvert.ToInt32(rrr.GetAttribute("TubeColor"));
-            ptd.WireColor = XmlConvert.ToInt32(rrr.GetAttribute("WireColor"));
-            if (rrr.IsEmptyElement) return ptd;
-            while (rrr.Read() && rrr.NodeType != XmlNodeType.EndElement)
+            ptd.TubeColor = XmlConvert.ToInt32(reader.GetAttribute("TubeColor"));
+            ptd.WireColor = XmlConvert.ToInt32(reader.GetAttribute("WireColor"));
+            if (reader.IsEmptyElement) return ptd;
+            while (reader.Read() && reader.NodeType != XmlNodeType.EndElement)
             {
-                if (rrr.NodeType == XmlNodeType.Element)
+                if (reader.NodeType == XmlNodeType.Element)
                 {
-                    ptd.AddTube(ReadFromXml(rrr, new Point()));
+                    ptd.AddTube(ReadFromXml(reader, new Point()));
                 }
             }
             return ptd;
         }
 
-        public static void WriteToXml(XmlTextWriter www, string name, List<CPortTubeData> value)
+        public static void WriteToXml(XmlTextWriter writer, string name, List<CPortTubeData> value)
         {
-            www.WriteStartElement(name);
+            writer.WriteStartElement(name);
             for (int i = 0; i < value.Count; i++)
             {
-                WriteToXml(www, "Port", value[i]);
+                WriteToXml(writer, "Port", value[i]);
             }
-            www.WriteEndElement();
+            writer.WriteEndElement();
         }
 
-        public static List<CPortTubeData> ReadFromXml(XmlTextReader rrr, List<CPortTubeData> value)
+        public static List<CPortTubeData> ReadFromXml(XmlTextReader reader, List<CPortTubeData> value)
         {
             List<CPortTubeData> list = new List<CPortTubeData>();
-            if (rrr.IsEmptyElement) return list;
-            while (rrr.Read() && rrr.NodeType != XmlNodeType.EndElement)
+            if (reader.IsEmptyElement) return list;
+            while (reader.Read() && reader.NodeType != XmlNodeType.EndElement)
             {
-                if (rrr.NodeType == XmlNodeType.Element)
+                if (reader.NodeType == XmlNodeType.Element)
                 {
-                    list.Add(ReadFromXml(rrr, new CPortTubeData()));
+                    list.Add(ReadFromXml(reader, new CPortTubeData()));
                 }
             }
             return list;
@@ -97,26 +97,26 @@ namespace Led
         /// <summary>
         /// 控制器列表，每个控制器保存它的端口
         /// </summary>
-        public static void WriteToXml(XmlTextWriter www, string name, List<CSubTubeData> value)
+        public static void WriteToXml(XmlTextWriter writer, string name, List<CSubTubeData> value)
         {
-            www.WriteStartElement(name);
+            writer.WriteStartElement(name);
             for (int i = 0; i < value.Count; i++)
             {
-                WriteToXml(www, "Control", value[i].PortData);
+                WriteToXml(writer, "Control", value[i].PortData);
             }
-            www.WriteEndElement();
+            writer.WriteEndElement();
         }
 
-        public static List<CSubTubeData> ReadFromXml(XmlTextReader rrr, List<CSubTubeData> value)
+        public static List<CSubTubeData> ReadFromXml(XmlTextReader reader, List<CSubTubeData> value)
         {
             List<CSubTubeData> list = new List<CSubTubeData>();
-            if (rrr.IsEmptyElement) return list;
-            while (rrr.Read() && rrr.NodeType != XmlNodeType.EndElement)
+            if (reader.IsEmptyElement) return list;
+            while (reader.Read() && reader.NodeType != XmlNodeType.EndElement)
             {
-                if (rrr.NodeType == XmlNodeType.Element)
+                if (reader.NodeType == XmlNodeType.Element)
                 {
                     CSubTubeData std = new CSubTubeData();
-                    List<CPortTubeData> ports = ReadFromXml(rrr, std.PortData);
+                    List<CPortTubeData> ports = ReadFromXml(reader, std.PortData);
                     for (int i = 0; i < ports.Count; i++)
                     {
                         std.AddPort(ports[i]);

@@ -56,11 +56,11 @@ namespace Led
         }
 
         /**接口部分*/
-        public int SetSizeMode(int mmm)
+        public int SetSizeMode(int mode)
         {
             // Mode 0 lets the user edit count and spacing, and the range follows from them. Any
             // other value leaves only spacing editable, and the count is derived from the range.
-            m_SizeMode = mmm;
+            m_SizeMode = mode;
 
             if (m_SizeMode == 0)
             {
@@ -82,10 +82,10 @@ namespace Led
         /// Call this before SetConfig. NumericUpDown throws on a Value above Maximum, and lowering
         /// Maximum below the current Value pulls the Value down to it.
         /// </summary>
-        public int SetMaxSize(System.Drawing.Point ppp)
+        public int SetMaxSize(System.Drawing.Point maxSize)
         {
-            m_maxW = ppp.X;
-            m_maxH = ppp.Y;
+            m_maxW = maxSize.X;
+            m_maxH = maxSize.Y;
 
             tubeW.Maximum = m_maxW;
             tubeH.Maximum = m_maxH;
@@ -103,20 +103,20 @@ namespace Led
         /// Call this after SetSizeMode, because the ValueChanged handlers fired here branch on
         /// m_SizeMode.
         /// </summary>
-        public int SetConfig(CAutoPlaceTube aaa)
+        public int SetConfig(CAutoPlaceTube autoGen)
         {
-            tubeW.Value = aaa.m_TubeW;
-            tubeH.Value = aaa.m_TubeH;
-            gridW.Value = aaa.m_GridW;
-            gridH.Value = aaa.m_GridH;
+            tubeW.Value = autoGen.m_TubeW;
+            tubeH.Value = autoGen.m_TubeH;
+            gridW.Value = autoGen.m_GridW;
+            gridH.Value = autoGen.m_GridH;
             // The range is assigned after count and spacing because in mode 0 their handlers
             // overwrite it with a derived value.
-            sizeW.Value = aaa.width;
-            sizeH.Value = aaa.height;
+            sizeW.Value = autoGen.width;
+            sizeH.Value = autoGen.height;
             // Outside mode 0 the spacing handlers derived the counts from the old range, so they
             // are set again now that the range is in place.
-            tubeW.Value = aaa.m_TubeW;
-            tubeH.Value = aaa.m_TubeH;
+            tubeW.Value = autoGen.m_TubeW;
+            tubeH.Value = autoGen.m_TubeH;
 
             return 0;
         }
@@ -147,7 +147,7 @@ namespace Led
         /// This reads the fields captured in btnOk_Click, not the controls, so it only reflects the
         /// dialog after it was closed with OK.
         /// </summary>
-        public int GetConfig(CAutoPlaceTube aaa)
+        public int GetConfig(CAutoPlaceTube autoGen)
         {
 
             //检测并读取参数
@@ -155,64 +155,64 @@ namespace Led
             {
                 // Only PortAll.Enabled is checked, because FDisbale always enables or disables
                 // both boxes together.
-                aaa.Fill_Sub = 0;
-                aaa.Fill_System = 0;
+                autoGen.Fill_Sub = 0;
+                autoGen.Fill_System = 0;
             }
             else
             {
-                aaa.Fill_Sub = m_fillsub;
-                aaa.Fill_System = m_fillsys;
+                autoGen.Fill_Sub = m_fillsub;
+                autoGen.Fill_System = m_fillsys;
             }
 
             if (m_SizeMode == 0)
             {
                 // In mode 0 the count comes from the dialog. Otherwise only the spacing is passed.
-                aaa.SetTubeNum(m_width, m_heigth, m_GridW, m_GridH);
+                autoGen.SetTubeNum(m_width, m_heigth, m_GridW, m_GridH);
             }
             else
             {
-                aaa.SetGridSize(m_GridW, m_GridH);
+                autoGen.SetGridSize(m_GridW, m_GridH);
             }
-            aaa.S_Z_Mode = m_zType;
+            autoGen.S_Z_Mode = m_zType;
            
             // Each picture fixes H_V, U_D and L_R. Flipping toggles L_R when H_V is 0 and U_D when
             // H_V is 1, and 1 - x swaps 0 and 1.
             switch (m_LampMode)
             {
                 case 1:
-                    aaa.H_V_Mode = 0;
-                    aaa.U_D_Mode = 0;
-                    aaa.L_R_Mode = 0;
+                    autoGen.H_V_Mode = 0;
+                    autoGen.U_D_Mode = 0;
+                    autoGen.L_R_Mode = 0;
                     if (m_convert == 1)
                     {
-                        aaa.L_R_Mode = 1 - aaa.L_R_Mode;
+                        autoGen.L_R_Mode = 1 - autoGen.L_R_Mode;
                     }
                     break;
                 case 2:
-                    aaa.H_V_Mode = 0;
-                    aaa.U_D_Mode = 1;
-                    aaa.L_R_Mode = 0;
+                    autoGen.H_V_Mode = 0;
+                    autoGen.U_D_Mode = 1;
+                    autoGen.L_R_Mode = 0;
                     if (m_convert == 1)
                     {
-                        aaa.L_R_Mode = 1 - aaa.L_R_Mode;
+                        autoGen.L_R_Mode = 1 - autoGen.L_R_Mode;
                     }
                     break;
                 case 3:
-                    aaa.H_V_Mode = 1;
-                    aaa.L_R_Mode = 0;
-                    aaa.U_D_Mode = 1;
+                    autoGen.H_V_Mode = 1;
+                    autoGen.L_R_Mode = 0;
+                    autoGen.U_D_Mode = 1;
                     if (m_convert == 1)
                     {
-                        aaa.U_D_Mode = 1 - aaa.U_D_Mode;
+                        autoGen.U_D_Mode = 1 - autoGen.U_D_Mode;
                     }
                     break;
                 case 4:
-                    aaa.H_V_Mode = 1;
-                    aaa.L_R_Mode = 1;
-                    aaa.U_D_Mode = 1;
+                    autoGen.H_V_Mode = 1;
+                    autoGen.L_R_Mode = 1;
+                    autoGen.U_D_Mode = 1;
                     if (m_convert == 1)
                     {
-                        aaa.U_D_Mode = 1 - aaa.U_D_Mode;
+                        autoGen.U_D_Mode = 1 - autoGen.U_D_Mode;
                     }
                     break;
             }

@@ -37,13 +37,13 @@ namespace Led
         /// <summary>
         /// 打开lwf文件后，显示该布局的参数
         /// </summary>
-        public void SetOpenData(CSystemTubeData sss)
+        public void SetOpenData(CSystemTubeData tubeData)
         {
-            HorzontalNum = sss.GetSystemTube().X;
-            VerticalNum = sss.GetSystemTube().Y;
-            LampDiameter = sss.GetTubeSize();
-            m_LampDistance = sss.GetLampDistance();
-            m_Ctreenum = sss.GetControlNum();
+            HorzontalNum = tubeData.GetSystemTube().X;
+            VerticalNum = tubeData.GetSystemTube().Y;
+            LampDiameter = tubeData.GetTubeSize();
+            m_LampDistance = tubeData.GetLampDistance();
+            m_Ctreenum = tubeData.GetControlNum();
             ShowData();
         }
 
