@@ -729,14 +729,14 @@ namespace Led
             this.CheckedAllControl();
             return 0;
         }
-        public void DeleteLastControl(int num)
+        public void DeleteControl(int num)
         {
             this.m_SubTube[num].Clear();
             this.m_SubTube.RemoveAt(num);
             this.m_Control = (m_SubTube.Count - 1);
             this.CheckedAllControl();
         }
-        public void DeleteLastControl(int indexC, int indexP)
+        public void DeletePort(int indexC, int indexP)
         {
             int count = this.m_SubTube[indexC].PortData.Count;
             for (int i = indexP; i < count - 1; i++)
@@ -784,7 +784,7 @@ namespace Led
             return 0;
         }
 
-        public void SetControlColor(int index, int color)
+        public void SetControlWireColor(int index, int color)
         {
             int port_max = this.m_SubTube[index].PortData.Count;
             for (int i = 0; i < port_max; i++)
@@ -1458,7 +1458,7 @@ namespace Led
         {
             RectIntersect(port.MaxRect);
             int i;
-            int maxport;
+            int max_tube;
             int sx, sy;
             int ex, ey;
             Color color_tube = Color.FromArgb(port.TubeColor);
@@ -1469,8 +1469,8 @@ namespace Led
             Font drawFont = new Font("宋体", 12);
             SolidBrush drawBrush = new SolidBrush(Color.Red);
 
-            maxport = port.TubeMax();
-            if (maxport > 0)
+            max_tube = port.TubeMax();
+            if (max_tube > 0)
             {
                 sx = port.TubePoint[0].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
                 sy = port.TubePoint[0].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
@@ -1493,7 +1493,7 @@ namespace Led
                         grap.DrawString("1", drawFont, drawBrush, drawRect, drawFormat);
                     }
                 }
-                for (i = 1; i < maxport; i++)
+                for (i = 1; i < max_tube; i++)
                 {
                     ex = port.TubePoint[i].X * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.X;
                     ey = port.TubePoint[i].Y * mt_GridSize + mt_GridSize / 2 + m_OffsetSize.Y;
@@ -1859,11 +1859,11 @@ namespace Led
             if ((this.m_MoveState != MoveState.MarqueeSelect) && (this.m_MoveState != MoveState.CtrlMarqueeSelect)) return 0;
             Pen penSelect = new Pen(Color.Green, 1);
             Point pt = GetTubePoint(x, y);
-            int sizeX = Math.Min(pt.X, m_RefPoint.X) * mt_GridSize + m_OffsetSize.X;
-            int sizeY = Math.Min(pt.Y, m_RefPoint.Y) * mt_GridSize + m_OffsetSize.Y;
-            int limitX = (Math.Abs(pt.X - m_RefPoint.X) + 1) * mt_GridSize;
-            int limitY = (Math.Abs(pt.Y - m_RefPoint.Y) + 1) * mt_GridSize;
-            Rectangle rect = new Rectangle(sizeX, sizeY, limitX, limitY);
+            int left = Math.Min(pt.X, m_RefPoint.X) * mt_GridSize + m_OffsetSize.X;
+            int top = Math.Min(pt.Y, m_RefPoint.Y) * mt_GridSize + m_OffsetSize.Y;
+            int width = (Math.Abs(pt.X - m_RefPoint.X) + 1) * mt_GridSize;
+            int height = (Math.Abs(pt.Y - m_RefPoint.Y) + 1) * mt_GridSize;
+            Rectangle rect = new Rectangle(left, top, width, height);
             grap.DrawRectangle(penSelect, rect);
             return 0;
         }
@@ -1909,13 +1909,13 @@ namespace Led
 
         public int PortChildDraw(CPortTubeData portdata, int mode)
         {
-            int pheight = m_CdisImage.Width - 10;
-            int pwidth = m_CdisImage.Height - 10;
+            int pwidth = m_CdisImage.Width - 10;
+            int pheight = m_CdisImage.Height - 10;
 
             int setWidth = this.m_SystemTube.X;
             int setHeight = this.m_SystemTube.Y;
-            float xcell = (float)pheight / (float)setWidth;
-            float ycell = (float)pwidth / (float)setHeight;
+            float xcell = (float)pwidth / (float)setWidth;
+            float ycell = (float)pheight / (float)setHeight;
 
             Pen penWire = new Pen(Color.FromArgb(portdata.WireColor), 1);
             Brush fillBrush = new SolidBrush(Color.FromArgb(portdata.TubeColor));
@@ -1975,13 +1975,13 @@ namespace Led
         }
         public int MouseOn(Point pt)
         {
-            int pheight = m_CdisImage.Width - 10;
-            int pwidth = m_CdisImage.Height - 10;
+            int pwidth = m_CdisImage.Width - 10;
+            int pheight = m_CdisImage.Height - 10;
 
             int setWidth = this.m_SystemTube.X;
             int setHeight = this.m_SystemTube.Y;
-            float xcell = (float)pheight / (float)setWidth;
-            float ycell = (float)pwidth / (float)setHeight;
+            float xcell = (float)pwidth / (float)setWidth;
+            float ycell = (float)pheight / (float)setHeight;
 
             int _x = (int)((pt.X - Crect.Width / 2) / xcell);
             int _y = (int)((pt.Y - Crect.Height * 2 / 3) / ycell);
@@ -1995,13 +1995,13 @@ namespace Led
 
         public int CalcDisSelectTubeChildRect()
         {
-            int pheight = m_CdisImage.Width - 10;
-            int pwidth = m_CdisImage.Height - 10;
+            int pwidth = m_CdisImage.Width - 10;
+            int pheight = m_CdisImage.Height - 10;
 
             int setWidth = this.m_SystemTube.X;
             int setHeight = this.m_SystemTube.Y;
-            float xcell = (float)pheight / (float)setWidth;
-            float ycell = (float)pwidth / (float)setHeight;
+            float xcell = (float)pwidth / (float)setWidth;
+            float ycell = (float)pheight / (float)setHeight;
 
             int tubeWidthNum = m_DisplaySize.X / mt_GridSize;
             int tubeHeightNum = m_DisplaySize.Y / mt_GridSize;

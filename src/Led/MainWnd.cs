@@ -38,9 +38,9 @@ namespace Led
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
 		private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem saveasToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem outputToolStripMenuItem;
-		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
 		private System.Windows.Forms.ToolStripMenuItem importToolStripMenuItem;
+		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+		private System.Windows.Forms.ToolStripMenuItem exportToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 		private System.Windows.Forms.ToolStripMenuItem setProjectToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
@@ -142,8 +142,8 @@ namespace Led
 			this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.saveasToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-			this.outputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.importToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.exportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
 			this.setProjectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
@@ -477,8 +477,8 @@ namespace Led
 									this.saveToolStripMenuItem,
 									this.saveasToolStripMenuItem,
 									this.toolStripSeparator4,
-									this.outputToolStripMenuItem,
 									this.importToolStripMenuItem,
+									this.exportToolStripMenuItem,
 									this.toolStripSeparator5,
 									this.setProjectToolStripMenuItem,
 									this.toolStripSeparator6,
@@ -492,7 +492,7 @@ namespace Led
 			this.CreateToolStripMenuItem.Name = "CreateToolStripMenuItem";
 			this.CreateToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
 			this.CreateToolStripMenuItem.Text = "新建";
-			this.CreateToolStripMenuItem.Click += new System.EventHandler(this.NetProjects_Click);
+			this.CreateToolStripMenuItem.Click += new System.EventHandler(this.NewProject_Click);
 			// 
 			// openToolStripMenuItem
 			// 
@@ -525,20 +525,20 @@ namespace Led
 			this.toolStripSeparator4.Name = "toolStripSeparator4";
 			this.toolStripSeparator4.Size = new System.Drawing.Size(121, 6);
 			// 
-			// outputToolStripMenuItem
-			// 
-			this.outputToolStripMenuItem.Name = "outputToolStripMenuItem";
-			this.outputToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-			this.outputToolStripMenuItem.Text = "导入";
-			this.outputToolStripMenuItem.Click += new System.EventHandler(this.outputToolStripMenuItem_Click);
-			// 
 			// importToolStripMenuItem
 			// 
-			this.importToolStripMenuItem.Enabled = false;
 			this.importToolStripMenuItem.Name = "importToolStripMenuItem";
 			this.importToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
-			this.importToolStripMenuItem.Text = "导出";
+			this.importToolStripMenuItem.Text = "导入";
 			this.importToolStripMenuItem.Click += new System.EventHandler(this.importToolStripMenuItem_Click);
+			// 
+			// exportToolStripMenuItem
+			// 
+			this.exportToolStripMenuItem.Enabled = false;
+			this.exportToolStripMenuItem.Name = "exportToolStripMenuItem";
+			this.exportToolStripMenuItem.Size = new System.Drawing.Size(124, 22);
+			this.exportToolStripMenuItem.Text = "导出";
+			this.exportToolStripMenuItem.Click += new System.EventHandler(this.exportToolStripMenuItem_Click);
 			// 
 			// toolStripSeparator5
 			// 
@@ -864,7 +864,7 @@ namespace Led
 			// reopened according to its extension.
 			if (m_ninisetfileinfor == 0)//第一次运行-初始化布局数据
 			{
-				NetProjects_Click(null, null);
+				NewProject_Click(null, null);
 
 			}
 			else if(m_ninisetfileinfor == 1)//非第一次运行，直接读取文件数据
@@ -875,7 +875,7 @@ namespace Led
 				// nothing.
 				if (extendfz == "dxf" || extendfz == "DXF")
 				{
-					outputToolStripMenuItem_Click(null, null);
+					importToolStripMenuItem_Click(null, null);
 
 				}
 				else if(extendfz == "lwf" || extendfz == "LWF")
@@ -1079,7 +1079,7 @@ namespace Led
 		}
 
 		//新建操作
-		void NetProjects_Click(object sender, EventArgs e)
+		void NewProject_Click(object sender, EventArgs e)
 		{
 		
 			// Resets the settings dialog before it is shown for a new project.
@@ -1516,7 +1516,7 @@ namespace Led
 		#endregion
 
 		//将Dxf文件倒入程序中的布局能自动摆放里面
-		void outputToolStripMenuItem_Click(object sender, EventArgs e)
+		void importToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			
 			//根据初始化的启动文件是否存在，如果不存在则直接打开了
@@ -1617,7 +1617,7 @@ namespace Led
 		}
 
 		//导出菜单，仅做提示
-		void importToolStripMenuItem_Click(object sender, EventArgs e)
+		void exportToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 
 			MessageBox.Show("You Clicked Menu Item 导入]");
@@ -1958,15 +1958,15 @@ namespace Led
 		void contextMenu_LampColor(object sender, EventArgs e)
 		{
 
-			ColorDialog colorcolorDialog = new ColorDialog();
+			ColorDialog colorDialog = new ColorDialog();
 
-			if (colorcolorDialog.ShowDialog() == DialogResult.OK)
+			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorcolorDialog.Color;
+				Color tmpcolor = colorDialog.Color;
 
-				int colorred = tmpcolor.ToArgb();
+				int argb = tmpcolor.ToArgb();
 
-				g_SystemTubeData.SetPortTubeColor(m_SelectControl, m_SelectPort, colorred);
+				g_SystemTubeData.SetPortTubeColor(m_SelectControl, m_SelectPort, argb);
 
 				BackupSave();
 
@@ -1983,15 +1983,15 @@ namespace Led
 		void contextMenu_LampLink(object sender, EventArgs e)
 		{
 
-			ColorDialog colorcolorDialog = new ColorDialog();
+			ColorDialog colorDialog = new ColorDialog();
 
-			if (colorcolorDialog.ShowDialog() == DialogResult.OK)
+			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorcolorDialog.Color;
+				Color tmpcolor = colorDialog.Color;
 
-				int colorred = tmpcolor.ToArgb();
+				int argb = tmpcolor.ToArgb();
 
-				g_SystemTubeData.SetPortWireColor(m_SelectControl, m_SelectPort, colorred);
+				g_SystemTubeData.SetPortWireColor(m_SelectControl, m_SelectPort, argb);
 
 				BackupSave();
 
@@ -2051,7 +2051,7 @@ namespace Led
 				for (int i = 0; i < delnum; i++)
 				{
 
-					g_SystemTubeData.DeleteLastControl(g_SystemTubeData.GetControlNum() - 1);//控制器数据和布局都会减少，尽在最后一个删除
+					g_SystemTubeData.DeleteControl(g_SystemTubeData.GetControlNum() - 1);//控制器数据和布局都会减少，尽在最后一个删除
 
 					// After the last controller is removed, the count equals the index of its tree
 					// node. For example, going from 5 to 3 removes nodes 4 and then 3.
@@ -2211,7 +2211,7 @@ namespace Led
 				// otherwise it ranges over controllers. Both ranges are 1-based and inclusive.
 				int totalnum = g_SystemTubeData.PortNum(m_SelectControl);
 
-				clearforceportdataWnd.SetModle(2);//操作模式
+				clearforceportdataWnd.SetMode(2);//操作模式
 
 				clearforceportdataWnd.SetCurControlNum(totalnum);//当前控制器的端口个数
 
@@ -2242,7 +2242,7 @@ namespace Led
 				int totalnum = g_SystemTubeData.GetControlNum();
 
 				//清楚控制器布线指定端口的清楚操作
-				clearforceportdataWnd.SetModle(1);
+				clearforceportdataWnd.SetMode(1);
 
 				clearforceportdataWnd.SetCurControlNum(totalnum);
 
@@ -2327,7 +2327,7 @@ namespace Led
 
 			//清除控制器志操作选择一个范围删除
 
-			clearControldataWnd.SetModle(0);
+			clearControldataWnd.SetMode(0);
 
 			clearControldataWnd.SetCurControlNum(totalnum);
 
@@ -2345,7 +2345,7 @@ namespace Led
 					// The dialog range is 1-based and inclusive. Removing at StartControl-1 each
 					// time works because later controllers shift down: start 2, end 4 removes
 					// index 1 three times, which is controllers 2, 3 and 4.
-					g_SystemTubeData.DeleteLastControl(StartControl - 1);
+					g_SystemTubeData.DeleteControl(StartControl - 1);
 
 
 					ControlTree.Nodes[0].Nodes.RemoveAt(StartControl - 1);
@@ -2405,18 +2405,18 @@ namespace Led
 
 		}
 
-		void SetControlColor(object sender, EventArgs e)
+		void SetControlWireColor(object sender, EventArgs e)
 		{
 
-			ColorDialog colorcolorDialog = new ColorDialog();
+			ColorDialog colorDialog = new ColorDialog();
 
-			if (colorcolorDialog.ShowDialog() == DialogResult.OK)
+			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorcolorDialog.Color;
+				Color tmpcolor = colorDialog.Color;
 
-				int colorred = tmpcolor.ToArgb();
+				int argb = tmpcolor.ToArgb();
 
-				g_SystemTubeData.SetControlColor(m_SelectControl, colorred);
+				g_SystemTubeData.SetControlWireColor(m_SelectControl, argb);
 
 				BackupSave();
 				RefreshDisplay(0);
@@ -2429,16 +2429,16 @@ namespace Led
 		{
 
 
-			ColorDialog colorcolorDialog = new ColorDialog();
+			ColorDialog colorDialog = new ColorDialog();
 
-			if (colorcolorDialog.ShowDialog() == DialogResult.OK)
+			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorcolorDialog.Color;
+				Color tmpcolor = colorDialog.Color;
 
-				int colorred = tmpcolor.ToArgb();
+				int argb = tmpcolor.ToArgb();
 
 
-				g_SystemTubeData.SetControlPointColor(m_SelectControl, colorred);
+				g_SystemTubeData.SetControlPointColor(m_SelectControl, argb);
 
 				BackupSave();
 				RefreshDisplay(0);
@@ -2472,7 +2472,7 @@ namespace Led
 
 				if (m_SelectLevel == 1)
 				{
-					g_SystemTubeData.DeleteLastControl(m_SelectControl);
+					g_SystemTubeData.DeleteControl(m_SelectControl);
 
 
 					ControlTree.Nodes[0].Nodes.RemoveAt(m_SelectControl);
@@ -2487,7 +2487,7 @@ namespace Led
 				{
 					// Deleting a port leaves the tree nodes as they are. Every controller always
 					// shows 8 port nodes, which RefreshDisplay relabels.
-					g_SystemTubeData.DeleteLastControl(m_SelectControl, m_SelectPort);
+					g_SystemTubeData.DeletePort(m_SelectControl, m_SelectPort);
 
 				}
 				else
@@ -3270,7 +3270,7 @@ namespace Led
 
 			AddContextMenu("灯点颜色", automenu.DropDownItems, new EventHandler(this.SetControlPointColor));
 
-			AddContextMenu("连线颜色", automenu.DropDownItems, new EventHandler(this.SetControlColor));
+			AddContextMenu("连线颜色", automenu.DropDownItems, new EventHandler(this.SetControlWireColor));
 
 			this.contextMenuStrip4.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.toolStripSeparator9});
@@ -3728,7 +3728,7 @@ namespace Led
 			}
 			
 			
-			this.m_AutoSortWnd.FDisbale(g_SystemTubeData.GetFillMode());
+			this.m_AutoSortWnd.SetFillMode(g_SystemTubeData.GetFillMode());
 
 			if (this.m_MoveState != MoveState.MarqueeAdd)//增加模式和其他两种不一样，拖拽之前就已经有了自动指针G
 			{

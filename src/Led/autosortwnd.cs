@@ -125,7 +125,7 @@ namespace Led
         /// Both boxes are cleared on every call. Any mode other than 0 disables them, and GetConfig
         /// then forces both fill flags to 0.
         /// </summary>
-        public int FDisbale(int mode)
+        public int SetFillMode(int mode)
         {
             PortAll.Checked = false;
             ControlAll.Checked = false;
@@ -153,7 +153,7 @@ namespace Led
             //检测并读取参数
             if (PortAll.Enabled == false)
             {
-                // Only PortAll.Enabled is checked, because FDisbale always enables or disables
+                // Only PortAll.Enabled is checked, because SetFillMode always enables or disables
                 // both boxes together.
                 autoGen.Fill_Sub = 0;
                 autoGen.Fill_System = 0;

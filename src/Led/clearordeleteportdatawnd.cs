@@ -19,7 +19,7 @@ namespace Led
         /// <summary>
         /// 0 删除控制器，1 清除控制器布线，2 清除当前控制器的端口布线
         /// </summary>
-        public int SetModle(int mode)
+        public int SetMode(int mode)
         {
             switch (mode)
             {

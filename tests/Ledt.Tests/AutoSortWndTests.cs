@@ -14,7 +14,7 @@ namespace Ledt.Tests
         static autosortwnd OpenDialog()
         {
             var wnd = new autosortwnd();
-            wnd.FDisbale(0);
+            wnd.SetFillMode(0);
             wnd.SetSizeMode(0);
             wnd.SetMaxSize(new Point(10, 8));
             return wnd;
