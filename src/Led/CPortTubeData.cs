@@ -65,9 +65,7 @@ namespace Led
             new_port.MaxRect = new Rectangle(MaxRect.X, MaxRect.Y, MaxRect.Width, MaxRect.Height);
             for (int i = 0; i < this.TubePoint.Count(); i++)
             {
-                Point pt = TubePoint[i];
-                Point nPt = new Point(pt.X, TubePoint[i].Y);
-                new_port.TubePoint.Add(nPt);
+                new_port.TubePoint.Add(TubePoint[i]);
             }
             for (int i = 0; i < this.TubeMode.Count(); i++)
             {

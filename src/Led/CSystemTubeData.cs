@@ -320,7 +320,6 @@ namespace Led
         private void SortList(List<int> tube)
         {
             int tube_num = tube.Count;
-            int count = tube[0];
 
             int i, j;
             for (i = 0; i < tube_num - 1; i++)
@@ -893,15 +892,12 @@ namespace Led
             Point mouse_pt = GetTubePoint(x, y);
             int x_offset = (mouse_pt.X - pt.X);
             int y_offset = (mouse_pt.Y - pt.Y);
-            CSubTubeData stick_tube = new CSubTubeData();
-            stick_tube = m_CpyTubeData.Copy();
+            CSubTubeData stick_tube = m_CpyTubeData.Copy();
             for (int i = 0; i < m_CpyTubeData.PortMax(); i++)
             {
                 for (int j = 0; j < m_CpyTubeData.PortData[i].TubePoint.Count; j++)
                 {
-                    Point mtp = new Point(0, 0);
-                    mtp.X = x_offset;
-                    mtp.Y = y_offset;
+                    Point mtp = new Point(x_offset, y_offset);
                     stick_tube.PortData[i].MoveTube(j, mtp);
                 }
             }
@@ -914,13 +910,12 @@ namespace Led
                     {
                         break;
                     }
-                    Point mtp = new Point(0, 0);
                     int count = stick_tube.PortData[i].TubePoint.Count;
                     if ((count == 0) || (j >= count))
                     {
                         break;
                     }
-                    mtp = stick_tube.PortData[i].TubePoint[j];
+                    Point mtp = stick_tube.PortData[i].TubePoint[j];
                     m_SubTube[index].PortData[i].AddTube(mtp);
                     tube_num++;
                 }
@@ -959,7 +954,6 @@ namespace Led
         public Point GetTubePoint(CTubeData tube)
         {
             Point mtp;
-            mtp = new Point();
             if (tube.control == -1)
             {
                 mtp = this.m_NoConTube.TubePoint[tube.index];
@@ -1397,11 +1391,9 @@ namespace Led
             bool numModeEn;
 
             SolidBrush fillBrush;
-            int port_max;
 
             for (i = 0; i < this.m_SubTube.Count; i++)
             {
-                port_max = m_SubTube[i].PortMax();
                 for (j = 0; j < m_SubTube[i].PortMax(); j++)
                 {
                     fillBrush = new SolidBrush(Color.FromArgb(m_SubTube[i].PortData[j].TubeColor));
@@ -1461,8 +1453,6 @@ namespace Led
             int max_tube;
             int sx, sy;
             int ex, ey;
-            Color color_tube = Color.FromArgb(port.TubeColor);
-            Pen penTube = new Pen(color_tube, 1);
             Color color_wire = Color.FromArgb(port.WireColor);
             Pen penWire = new Pen(color_wire, 1);
 
@@ -1547,8 +1537,6 @@ namespace Led
             Point pt;
             pt = new Point();
 
-            Color color_tube = Color.White;
-            Pen penTube = new Pen(color_tube, 1);
             Color color_wire = Color.Green;
             Pen penWire = new Pen(color_wire, 1);
 
@@ -1663,8 +1651,6 @@ namespace Led
                     Font drawFont = new Font("宋体", 12);
                     SolidBrush drawBrush = new SolidBrush(Color.Blue);
 
-                    tube_count = this.m_SubTube[this.m_Control].PortData[this.m_Port].TubeMax();
-
                     grap.DrawString((tube_count + 1).ToString(), drawFont, drawBrush, sx, sy);
 
                     if (tube_count == 0)
@@ -1676,8 +1662,7 @@ namespace Led
                         Pen pen_current = new Pen(Color.Blue, 1);
                         Point prt_point_last = ptd.TubePoint[tube_count - 1];
                         ex = prt_point_last.X * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
-                        Point prt_point_last2 = ptd.TubePoint[tube_count - 1];
-                        ey = prt_point_last2.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
+                        ey = prt_point_last.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
                         grap.DrawLine(pen_current, sx, sy, ex, ey);
                     }
@@ -1693,8 +1678,7 @@ namespace Led
                 Pen penCurrent_wire = new Pen(Color.Blue, 1);
                 Point prt_point_last = ptd.TubePoint[this.m_CurrentTube.index];
                 ex = prt_point_last.X * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
-                Point prt_point_last2 = ptd.TubePoint[this.m_CurrentTube.index];
-                ey = prt_point_last2.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
+                ey = prt_point_last.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
                 grap.DrawLine(penCurrent_wire, sx, sy, ex, ey);
 
@@ -1709,8 +1693,7 @@ namespace Led
                 {
                     Point prt_point_last_old = ptd.TubePoint[this.m_CurrentTube.index - 1];
                     ex = prt_point_last_old.X * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
-                    Point prt_point_last2_old = ptd.TubePoint[this.m_CurrentTube.index - 1];
-                    ey = prt_point_last2_old.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
+                    ey = prt_point_last_old.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
                     grap.DrawLine(penCurrent_wire, sx, sy, ex, ey);
                 }
@@ -1744,8 +1727,7 @@ namespace Led
                     {
                         Point prt_point_last = ptd.TubePoint[this.m_CurrentTube.index - 1];
                         ex = prt_point_last.X * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.X;
-                        Point prt_point_last2 = ptd.TubePoint[this.m_CurrentTube.index - 1];
-                        ey = prt_point_last2.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
+                        ey = prt_point_last.Y * this.mt_GridSize + this.mt_GridSize / 2 + this.m_OffsetSize.Y;
 
                         Pen penCurrent_wire = new Pen(Color.Green, 1);
                         grap.DrawLine(penCurrent_wire, sx, sy, ex, ey);
@@ -1873,8 +1855,6 @@ namespace Led
             m_CdisImage = new Bitmap(x, y);
             Cgrap = Graphics.FromImage(m_CdisImage);
 
-            Point mPoint = new Point(5, 5);
-
             DrawInitialChild();
             DrawChildTube();
             CalcDisSelectTubeChildRect();
@@ -1898,8 +1878,7 @@ namespace Led
             {
                 for (int j = 0; j < this.m_SubTube[i].PortData.Count; j++)
                 {
-                    CPortTubeData prtData = new CPortTubeData();
-                    prtData = this.m_SubTube[i].PortData[j];
+                    CPortTubeData prtData = this.m_SubTube[i].PortData[j];
                     PortChildDraw(prtData, 0);
                 }
             }
@@ -1919,14 +1898,11 @@ namespace Led
 
             Pen penWire = new Pen(Color.FromArgb(portdata.WireColor), 1);
             Brush fillBrush = new SolidBrush(Color.FromArgb(portdata.TubeColor));
-            int max = 0;
-            max = portdata.TubeMax();
+            int max = portdata.TubeMax();
             if (max == 0) return 0;
             if (max == 1)
             {
-                Point pt;
-                pt = new Point();
-                pt = portdata.TubePoint[0];
+                Point pt = portdata.TubePoint[0];
                 pt.X = (int)(pt.X * xcell) + 6;
                 pt.Y = (int)(pt.Y * ycell) + 6;
                 Cgrap.FillEllipse(fillBrush, pt.X, pt.Y, 2, 2);
@@ -1934,14 +1910,10 @@ namespace Led
             }
             for (int j = 0; j != max - 1; j++)
             {
-                Point pt1;
-                pt1 = new Point();
-                Point pt2;
-                pt2 = new Point();
-                pt1 = portdata.TubePoint[j];
+                Point pt1 = portdata.TubePoint[j];
                 pt1.X = (int)(pt1.X * xcell) + 6;
                 pt1.Y = (int)(pt1.Y * ycell) + 6;
-                pt2 = portdata.TubePoint[j + 1];
+                Point pt2 = portdata.TubePoint[j + 1];
                 pt2.X = (int)(pt2.X * xcell) + 6;
                 pt2.Y = (int)(pt2.Y * ycell) + 6;
                 if (mode == 0)
@@ -2384,7 +2356,7 @@ namespace Led
                         {
                             Point pt = m_SubTube[i].PortData[k].TubePoint[j2];
                             int x = pt.X;
-                            int y = m_SubTube[i].PortData[k].TubePoint[j2].Y;
+                            int y = pt.Y;
                             tube_datas[tube_address] = (byte)(y >> 8);
                             tube_datas[tube_address + 1] = (byte)(y);
                             tube_datas[tube_address + 2] = (byte)(x >> 8);
@@ -2440,8 +2412,7 @@ namespace Led
 
         private string GetCurExepath()
         {
-            string path = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
-            return path;
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
         }
         public int WriteSystemTubeDataToLwf(string srcfile, string filename)
         {
@@ -2470,12 +2441,9 @@ namespace Led
             {
                 databuff[index] = 0;
             }
-            char id0 = 'l';
-            char id1 = 'w';
-            char id2 = 'f';
-            databuff[0] = (byte)id0;
-            databuff[1] = (byte)id1;
-            databuff[2] = (byte)id2;
+            databuff[0] = (byte)'l';
+            databuff[1] = (byte)'w';
+            databuff[2] = (byte)'f';
             databuff[3] = 0;
             databuff[4] = 0x01;
             databuff[5] = 0x00;
@@ -2520,16 +2488,12 @@ namespace Led
 
         public void InputSetDataFromDxfFile(byte[] data)
         {
-            int sinie = data.Length;
             int num_controll = (data[258] << 8) | data[259];
             long tube_num = (data[260] << 24) | (data[261] << 16) | (data[262] << 8) | (data[263]);
             int[] port_all = new int[num_controll];
             int[] port_tube = new int[num_controll];
             int[] port_perport = new int[num_controll];
-            Point tubesize;
-            tubesize = new Point();
-            tubesize.X = 0;
-            tubesize.Y = 0;
+            Point tubesize = new Point();
             this.m_TubeSize = 10;
             this.m_TubeSpace = 10;
 
@@ -2564,10 +2528,8 @@ namespace Led
                     {
                         Point tube = new Point();
                         int mode = 0;
-                        int _x = 0;
-                        int _y = 0;
-                        _y = (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 0] << 8) | (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 1]);
-                        _x = (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 2] << 8) | (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 3]);
+                        int _y = (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 0] << 8) | (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 1]);
+                        int _x = (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 2] << 8) | (data[0x8000 + 0x8000 * i + 32 * k + 0 + 4 * j + 3]);
                         if ((_x != 0) || (_y != 0))
                         {
                             tube.X = (_x - 5) / 10;

@@ -895,9 +895,7 @@ namespace Led
 		//获得exe文件的目录
 		private string GetCurExePath()
 		{
-			String currentExecPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
-
-			return currentExecPath;
+			return AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
 
 		}
 
@@ -1172,8 +1170,6 @@ namespace Led
 			{
 				string filePath = openfilename;
 
-				openfilename = filePath;//加载文件名字，用于提示
-
 				string fileName = Path.GetFileName(filePath);
 
 				string curPath = GetCurExePath() + @"\Ini";
@@ -1254,8 +1250,6 @@ namespace Led
 
 				if (opfile.ShowDialog() == DialogResult.OK)
 				{
-
-					openfilename = "";//清空文件名字
 
 					string filePath = opfile.FileName;
 
@@ -1962,9 +1956,7 @@ namespace Led
 
 			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorDialog.Color;
-
-				int argb = tmpcolor.ToArgb();
+				int argb = colorDialog.Color.ToArgb();
 
 				g_SystemTubeData.SetPortTubeColor(m_SelectControl, m_SelectPort, argb);
 
@@ -1987,9 +1979,7 @@ namespace Led
 
 			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorDialog.Color;
-
-				int argb = tmpcolor.ToArgb();
+				int argb = colorDialog.Color.ToArgb();
 
 				g_SystemTubeData.SetPortWireColor(m_SelectControl, m_SelectPort, argb);
 
@@ -2412,9 +2402,7 @@ namespace Led
 
 			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorDialog.Color;
-
-				int argb = tmpcolor.ToArgb();
+				int argb = colorDialog.Color.ToArgb();
 
 				g_SystemTubeData.SetControlWireColor(m_SelectControl, argb);
 
@@ -2433,9 +2421,7 @@ namespace Led
 
 			if (colorDialog.ShowDialog() == DialogResult.OK)
 			{
-				Color tmpcolor = colorDialog.Color;
-
-				int argb = tmpcolor.ToArgb();
+				int argb = colorDialog.Color.ToArgb();
 
 
 				g_SystemTubeData.SetControlPointColor(m_SelectControl, argb);
@@ -3018,9 +3004,7 @@ namespace Led
 			if (e.Button == MouseButtons.Right || e.Button == MouseButtons.Left)
 			{
 
-				Point tmper = new Point(e.X, e.Y);
-
-				g_SystemTubeData.MouseOn(tmper);
+				g_SystemTubeData.MouseOn(e.Location);
 
 				// The state is 1 while a button is held, and moves drag the overview only then. It
 				// starts at -1 and becomes 0 after release.
@@ -3038,9 +3022,7 @@ namespace Led
 			if (this.m_leftPicMoveState == 1)
 			{
 
-				Point tmper = new Point(e.X, e.Y);
-
-				g_SystemTubeData.MouseOn(tmper);
+				g_SystemTubeData.MouseOn(e.Location);
 				this.RefreshDisplay(0);
 			}
 
@@ -3492,10 +3474,8 @@ namespace Led
 			this.MainPic.Image = g_SystemTubeData.GetImage();
 			this.MainPic.Visible = true;
 
-			String tmpstr;
 			//状态栏
-			tmpstr = g_SystemTubeData.GetStatuString();
-			statusBar.Items[0].Text = tmpstr;
+			statusBar.Items[0].Text = g_SystemTubeData.GetStatuString();
 			Point tmppoit = g_SystemTubeData.GetTubePoint(m_MouseCurrent.X, m_MouseCurrent.Y);
 
 
@@ -3541,8 +3521,7 @@ namespace Led
 			g_SystemTubeData.DrawToChild(leftPanel.Width, leftPanel.Height);
 			//显示到左上角界面
 			this.LeftPic.Image = g_SystemTubeData.GetChildImage();
-			Point tmppoint = new Point(0, 0);
-			this.LeftPic.Location = tmppoint;
+			this.LeftPic.Location = new Point(0, 0);
 			this.LeftPic.Visible = true;
 		}
 
