@@ -1223,7 +1223,7 @@ namespace Led
         public int SelectTubeArea(int x, int y)
         {
             Point pt = GetTubePoint(x, y);
-            Rectangle RectSelect = new Rectangle(Math.Min(pt.X, this.m_RefPoint.X), Math.Min(pt.Y, this.m_RefPoint.Y), Math.Abs(pt.X - this.m_RefPoint.X), Math.Abs(pt.Y - this.m_RefPoint.Y));
+            Rectangle RectSelect = new Rectangle(Math.Min(pt.X, this.m_RefPoint.X), Math.Min(pt.Y, this.m_RefPoint.Y), Math.Abs(pt.X - this.m_RefPoint.X) + 1, Math.Abs(pt.Y - this.m_RefPoint.Y) + 1);
             this.m_NoConTube.SeleteTubeArea(RectSelect, -1, 0, this.m_SelectTube);
             for (int i = 0; i < this.m_SubTube.Count(); i++)
             {

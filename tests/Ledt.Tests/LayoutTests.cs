@@ -61,6 +61,27 @@ namespace Ledt.Tests
         }
 
         [Fact]
+        public void Marquee_select_takes_the_cell_under_the_cursor_at_release()
+        {
+            var data = NewLayout(1);
+            data.SetRefPoint(2, 3);
+            data.MoveStateSet(MoveState.MarqueeAdd);
+            data.MoveStateEnd(5, 4);
+
+            data.SetRefPoint(1, 2);
+            data.MoveStateSet(MoveState.MarqueeSelect);
+            data.MoveStateEnd(5, 4);
+            for (int i = 0; i < 8; i++)
+                Assert.Equal(1, data.TubeSelectMode(new CTubeData(0, 0, i)));
+
+            data.SetRefPoint(1, 3);
+            data.MoveStateSet(MoveState.MarqueeSelect);
+            data.MoveStateEnd(6, 3);
+            for (int i = 0; i < 8; i++)
+                Assert.Equal(i < 4 ? 1 : 0, data.TubeSelectMode(new CTubeData(0, 0, i)));
+        }
+
+        [Fact]
         public void Generated_block_runs_along_columns_first_when_taller_than_wide()
         {
             var gen = new CAutoPlaceTube();
